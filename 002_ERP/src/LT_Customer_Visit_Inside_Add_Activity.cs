@@ -9,7 +9,6 @@ using Android.Views;
 using Android.Widget;
 using Newtonsoft.Json;
 using ERP;
-using ERP.General;
 
 namespace ERP
 {

@@ -18,16 +18,6 @@ using Android.Gms.Maps.Model;
 using Newtonsoft.Json;
 
 
-using ERP.BOJ;
-using ERP.Adapter;
-using ERP.Common;
-using ERP.Common.Class;
-using ERP.BOJ.Class;
-using ERP.Common.Database;
-using ERP.Helper;
-using ERP.Helper.Spinner;
-using ERP.Common.Location;
-using ERP.Helper.Secure;
 using Android.Graphics;
 
 namespace ERP

@@ -8,7 +8,6 @@ using Android.Views;
 using Android.Graphics.Drawables;
 using System.Threading;
 using Android.Webkit;
-using BLL;
 using Java.IO;
 using Android.Content;
 using Android.Graphics;

@@ -7,15 +7,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using ERP.Adapter;
-using ERP.BOJ;
-using ERP.BOJ.Class;
-using ERP.Common;
-using ERP.Common.Class;
-using ERP.Common.Database;
-using ERP.Helper;
-using ERP.Helper.Spinner;
-using ERP.View;
 using Newtonsoft.Json;
 
 namespace ERP

@@ -8,12 +8,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using ERP.Adapter;
-using ERP.BOJ;
-using ERP.Common;
-using ERP.Common.Database;
-using ERP.Helper;
-using ERP.Helper.Spinner;
 using Newtonsoft.Json;
 
 namespace ERP

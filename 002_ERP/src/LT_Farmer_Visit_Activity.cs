@@ -12,7 +12,6 @@ using Android.Widget;
 using AndroidX.Core.App;
 using AndroidX.Core.Content;
 using BO;
-using ERP.Resources.layout;
 using FFImageLoading.Views;
 using Newtonsoft.Json;
 using Plugin.Media;

@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Graphics;
 using Android.Widget;
 using Android.Content;
-using BLL;
 using BO;
 using Android.Content.PM;
 using Android.Views;

@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.Core.App;
 using AndroidX.Core.Content;
-using ERP.free;
 using FFImageLoading;
 using Plugin.Media;
 using System;
