@@ -71,7 +71,7 @@ namespace ERP
             _view.FindViewById<TextView>(Resource.Id.tv_location).Text = "Location : " + _collection_info._lnm;
 
             _view.FindViewById<TextView>(Resource.Id.tv_contact1).Text = "Contact Number 1 : " + _collection_info._contact1;
-            _view.FindViewById<TextView>(Resource.Id.tv_contact2).Text = "Contact Number 1 : " + _collection_info._contact1;
+            _view.FindViewById<TextView>(Resource.Id.tv_contact2).Text = "Contact Number 2 : " + _collection_info._contact2;
 
             _view.FindViewById<TextView>(Resource.Id.tv_entry_by).Text = "Created By : " + _collection_info._eby;
 

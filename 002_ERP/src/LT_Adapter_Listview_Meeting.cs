@@ -57,7 +57,7 @@ namespace ERP
             _view.FindViewById<TextView>(Resource.Id.tv_sn).Text =  "SN-" + (position + 1).ToString();
             _view.FindViewById<TextView>(Resource.Id.tv_date).Text = "Date : " + lst._date;
             _view.FindViewById<TextView>(Resource.Id.tv_att_men).Text = "Male : " + lst._att;
-            _view.FindViewById<TextView>(Resource.Id.tv_att_women).Text = "Female : " + lst._att;
+            _view.FindViewById<TextView>(Resource.Id.tv_att_women).Text = "Female : " + lst._att_female;
             _view.FindViewById<TextView>(Resource.Id.tv_location).Text = "Location : " + lst._lnm;
             _view.FindViewById<TextView>(Resource.Id.tv_ward).Text = "Ward : " + lst._ward;
             _view.FindViewById<TextView>(Resource.Id.tv_enter_by).Text = "Meeting By : " + lst._eby;

@@ -208,6 +208,12 @@ namespace ERP
         {
             try
             {
+                // Checked before the dialog is shown, so the dialog always has its buttons wired.
+                if (et_gps_latitude.Text.Trim() == "")
+                {
+                    new MyMessageForm().Information_Message(this, "Please add GPS location for customer from GPS button.");
+                    return;
+                }
                 #region "Alert Dialog"
                 var builder = new Android.App.AlertDialog.Builder(this);
                 var dialogView = LayoutInflater.Inflate(Resource.Layout.LT_Common_YesNo_Layout, null);
@@ -223,14 +229,6 @@ namespace ERP
                 var ad = builder.Create();
                 ad.Show();
                 #endregion
-                // The GPS check runs after the dialog is already shown. With no latitude, an info
-                // message appears over an open Yes/No dialog, and Yes is never wired, so pressing
-                // it does nothing.
-                if (et_gps_latitude.Text.Trim() == "")
-                {
-                    new MyMessageForm().Information_Message(this, "Please add GPS location for customer from GPS button.");
-                    return;
-                }
 
                 btn_yes.Click += delegate
                 {
@@ -708,17 +706,15 @@ namespace ERP
                     return;
                 }
 
-                // contact1 and contact2 are validated as male and female attendant, despite the
-                // field names.
                 if (et_contact1.Text.Trim() == "")
                 {
-                    new MyMessageForm().Information_Message(this, "Please enter male attendant.");
+                    new MyMessageForm().Information_Message(this, "Please enter contact number 1.");
                     return;
                 }
 
                 if (et_contact2.Text.Trim() == "")
                 {
-                    new MyMessageForm().Information_Message(this, "Please enter female attendant.");
+                    new MyMessageForm().Information_Message(this, "Please enter contact number 2.");
                     return;
                 }
 
@@ -777,13 +773,11 @@ namespace ERP
                 #region "Product source"
                 try
                 {
-                    // The prompt below reuses the agent-type wording for the product-type
-                    // selection.
                     cbo._agent_product_type_id = list_product_type[spinner_product.SelectedItemPosition]._Code;
                 }
                 catch (Exception ex)
                 {
-                    new MyMessageForm().Information_Message(this, "Please select agent type.");
+                    new MyMessageForm().Information_Message(this, "Please select product type.");
                     return;
                 }
                 #endregion

@@ -144,6 +144,12 @@ namespace ERP
         {
             try
             {
+                // Checked before the dialog is shown, so the dialog always has its buttons wired.
+                if (et_gps_latitude.Text.Trim() == "")
+                {
+                    new MyMessageForm().Information_Message(this, "Please add GPS location for farmer from GPS button.");
+                    return;
+                }
                 View dialogView = LayoutInflater.Inflate(Resource.Layout.LT_Yes_No_Layout, null);
                 AlertDialog.Builder dialog = new AlertDialog.Builder(this);
                 Button btn_yes = dialogView.FindViewById<Button>(Resource.Id.btn_yes);
@@ -154,13 +160,6 @@ namespace ERP
                 tv_doing.Text = "Do you want to save ?";
                 dialog.SetView(dialogView);
                 var ad = dialog.Create(); ad.Show();
-                // This check runs after the confirmation dialog is already showing, so without a
-                // latitude the message appears while the dialog stays open and Yes has no handler.
-                if (et_gps_latitude.Text.Trim() == "")
-                {
-                    new MyMessageForm().Information_Message(this, "Please add GPS location for farmer from GPS button.");
-                    return;
-                }
                 btn_yes.Click += ((s, ev) =>
                 {
                     // Disabling Yes stops a double tap from sending the same request twice.

@@ -279,6 +279,7 @@ namespace ERP
                                 if (_list_Farmer != null)
                                 {
                                     _current_page_value = 0;
+                                    _is_searching = false;
                                     _list_Farmer_current = new List<BO.LT_Farmer_BO>();
 
                                     Load_ListView_MoreItems(_items_per_page);

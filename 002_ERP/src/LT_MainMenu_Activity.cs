@@ -32,6 +32,10 @@ namespace ERP
             _me = new DataBase().LT_User_Own_Info_Select();
             new MyCommon_BLL().Set_Login_User_Image(FindViewById<ImageView>(Resource.Id.img_me));
             FindViewById<TextView>(Resource.Id.tv_user_name).Text = _me._name;
+            Join(Resource.Id.cv_meeting, typeof(LT_MainMenu_Sub_Meeting_Activity));
+            Join(Resource.Id.cv_agent, typeof(LT_MainMenu_Sub_Agent_Activity));
+            Join(Resource.Id.cv_outlet, typeof(LT_MainMenu_Sub_Outlet_Activity));
+            Join(Resource.Id.cv_survey, typeof(LT_MainMenu_Sub_Survey_Activity));
         }
 
         /// <summary>

@@ -111,6 +111,7 @@ namespace ERP
                 btn_send.Click += Btn_send_Click;
                 btn_delete.Click += Btn_Delete_Click;
                 btn_undo.Click += Btn_Undo_Click;
+                btn_loc.Click += Btn_Loc_Click;
                 btn_take_photo.Click += btn_Take_Photo_Click;
                 btn_clear_photo.Click += Btn_Clear_Photo_Click;
             }
@@ -206,6 +207,36 @@ namespace ERP
                     }
                     catch { }
                 }
+            }
+            catch (Exception) { }
+        }
+
+        /// <summary>
+        /// Opens the map on the entered position, or on the current one when none is entered;
+        /// request 2 brings the chosen "lat" and "lng" back.
+        /// </summary>
+        private async void Btn_Loc_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!new GoogleMap_Utility().Is_Location_Service_ON(this))
+                {
+                    new MyMessageForm().Information_Message(this, "Please turn on your location service For GPS Latitude and Longitude.");
+                    return;
+                }
+                BO.LT_Location_BO lbo = et_gps_latitude.Text.Trim() == "" ? await new GoogleMap_Utility().Get_Latitude_Longitude() : new BO.LT_Location_BO { _latitude = et_gps_latitude.Text.Trim(), _longitude = et_gps_longitude.Text.Trim() };
+                if (lbo == null)
+                {
+                    new MyMessageForm().Information_Message(this, "No Location Found. Please ON your GPS with high accuracy or ON GPS with Google location accuracy. Please go to setting > location >set high accuracy or ON google location accuracy .");
+                    return;
+                }
+                BO.LT_User_BO me = new BO.LT_User_BO();
+                me._nm = et_Outlet_name.Text;
+                Intent intent = new Intent(this, typeof(LT_Location_LatLng_On_Map_Activity));
+                intent.PutExtra("LT_User_BO", Newtonsoft.Json.JsonConvert.SerializeObject(me));
+                intent.PutExtra("lat", lbo._latitude);
+                intent.PutExtra("lng", lbo._longitude);
+                StartActivityForResult(intent, 2);
             }
             catch (Exception) { }
         }
@@ -496,6 +527,17 @@ namespace ERP
                     return;
                 }
 
+                try
+                {
+                    cbo._frez_id = list_freezer[spinner_freezer.SelectedItemPosition]._Code;
+                }
+                catch (Exception)
+                {
+                    MyMessageForm msg = new MyMessageForm();
+                    msg.Information_Message(this, "Please select freezer.");
+                    return;
+                }
+
                 MyCommon_BLL MyCommon = new MyCommon_BLL();
                 ProgressDialog prodialog = MyCommon.Get_ProgressDialog(this, "Sending...");
                 try
@@ -547,6 +589,20 @@ namespace ERP
         {
             try
             {
+                if (et_gps_latitude.Text.Trim() == "")
+                {
+                    MyMessageForm msg = new MyMessageForm();
+                    msg.Information_Message(this, "Please add GPS location for Outlet from GPS button.");
+                    return;
+                }
+
+                if (is_photo_found == false)
+                {
+                    MyMessageForm msg = new MyMessageForm();
+                    msg.Information_Message(this, "Please add outlet photo.");
+                    return;
+                }
+
                 AlertDialog.Builder alerts = new AlertDialog.Builder(this);
                 View view = base.LayoutInflater.Inflate(Resource.Layout.LT_Info_Message_Layout, null);
 
@@ -561,20 +617,6 @@ namespace ERP
                 alerts.SetView(view);
                 AlertDialog ad = alerts.Create();
                 ad.Show();
-
-                if (et_gps_latitude.Text.Trim() == "")
-                {
-                    MyMessageForm msg = new MyMessageForm();
-                    msg.Information_Message(this, "Please add GPS location for Outlet from GPS button.");
-                    return;
-                }
-
-                if (is_photo_found == false)
-                {
-                    MyMessageForm msg = new MyMessageForm();
-                    msg.Information_Message(this, "Please add outlet photo.");
-                    return;
-                }
 
                 btn_yes.Click += delegate
                 {

@@ -183,7 +183,7 @@ namespace ERP
                 }
                 lv_visit.Adapter = adapter_listview;
 
-                tv_total.Text = "Total Meeting : " + _list_current.Count.ToString();
+                tv_total.Text = "Total Survey : " + _list_current.Count.ToString();
                 new MyCommon_BLL().setListViewHeightBasedOnChildren(lv_visit, (int)(Resources.DisplayMetrics.HeightPixels / Resources.DisplayMetrics.Density));
                 lv_visit.NestedScrollingEnabled = true;
             }
@@ -298,7 +298,7 @@ namespace ERP
                                 {
                                     Toast.MakeText(this, "No Record Found.", ToastLength.Long).Show();
                                 }
-                                tv_total.Text = "Total Meeting : " + _list_all.Count.ToString();
+                                tv_total.Text = "Total Survey : " + _list_all.Count.ToString();
                                 new MyCommon_BLL().setListViewHeightBasedOnChildren(lv_visit, (int)(Resources.DisplayMetrics.HeightPixels / Resources.DisplayMetrics.Density));
                                 lv_visit.NestedScrollingEnabled = true;
                             }

@@ -15,7 +15,7 @@ namespace ERP
         public static string _C_Code = "";
         public static string _Login_Date = "";
         public static string _User_EmpID = "";
-        public static string _Report_Name = "";
+        public static string _Report_Name = "ERP_Report";
 
         public static List<BO.Master_BO> _Service_Status_With_All = new List<BO.Master_BO>();
         public static List<BO.Master_BO> _LT_User_With_All = new List<BO.Master_BO>();

@@ -16,6 +16,7 @@ namespace Android.Content
         public virtual Android.Content.Res.Resources Resources => Android.Content.Res.Resources.Instance;
         public virtual string PackageName => Phone.PackageName;
         public virtual PM.PackageManager PackageManager => new PM.PackageManager();
+        public PM.ApplicationInfo ApplicationInfo => new PM.ApplicationInfo();
 
         public virtual Java.Lang.Object GetSystemService(string name) => name switch
         {
@@ -108,6 +109,11 @@ namespace Android.Content.PM
     {
         public string VersionName { get; set; }
         public long LongVersionCode { get; set; }
+    }
+
+    public class ApplicationInfo : Java.Lang.Object
+    {
+        public string LoadLabel(PackageManager pm) => Phone.Manifest("label");
     }
 
     public class PackageManager : Java.Lang.Object

@@ -55,7 +55,7 @@ namespace Android
         }
 
         /// <summary>Turns the phone on for an app: clears the screen stack and device state, and points the app's
-        /// personal folder (where its database lives) at the phone's data folder.</summary>
+        /// personal folder (where its database lives) into the phone's data folder.</summary>
         public static void Reset(Assembly app, string dataDir)
         {
             _app = app;
@@ -72,7 +72,8 @@ namespace Android
             _pending = 0; _crash = null; _nextPhoto = null; LastToast = null; Printed.Clear();
             NetworkOn = true; GpsOn = true; GpsPosition = (-1.2921, 36.8219);
             DataDir = dataDir;
-            Directory.CreateDirectory(dataDir);
+            // On Linux the personal folder is $HOME/Documents, and it counts only once it exists.
+            Directory.CreateDirectory(Path.Combine(dataDir, "Documents"));
             Environment.SetEnvironmentVariable("HOME", dataDir);
         }
 
