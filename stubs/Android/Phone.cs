@@ -168,6 +168,7 @@ namespace Android
         {
             bool top;
             lock (_stack) { top = _stack.LastOrDefault() == a; _stack.Remove(a); }
+            lock (_dialogs) _dialogs.RemoveAll(d => d.Context == a);
             a.Destroy();
             if (a.Caller != null && a.RequestCode >= 0 && _stack.Contains(a.Caller)) a.Caller.DeliverResult(a.RequestCode, a.ResultCode, a.ResultData);
             if (top) Top?.Resume();
