@@ -82,13 +82,12 @@ namespace ERP
                 _view.FindViewById<LinearLayout>(Resource.Id.linearlayout_row_pro_by).Visibility = ViewStates.Gone;
             }
 
-            // Only code 3 shows the completed section, and it uses the same time and delay fields
-            // as the processing section, so both sections show equal values.
+            // Only code 3 shows the completed section, with the completed time and delay.
             if (_bo.s_status_code == "3")
             {
                 _view.FindViewById<LinearLayout>(Resource.Id.linearlayout_row_complete).Visibility = ViewStates.Visible;
-                _view.FindViewById<TextView>(Resource.Id.tv_service_row_complete_time).Text = "Completed Time : " + _bo.s_time;
-                _view.FindViewById<TextView>(Resource.Id.tv_service_row_complete_delay).Text = "Delay : " + _bo.s_pro_delay;
+                _view.FindViewById<TextView>(Resource.Id.tv_service_row_complete_time).Text = "Completed Time : " + _bo.s_com_time;
+                _view.FindViewById<TextView>(Resource.Id.tv_service_row_complete_delay).Text = "Delay : " + _bo.s_com_delay;
             }
             else
             {

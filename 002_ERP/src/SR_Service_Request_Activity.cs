@@ -171,7 +171,7 @@ namespace ERP
                 if (_service_list != null)
                 {
                     // set adapter
-                    adapter_listview = new Adapter_Listview_Service_Request(this, Resource.Layout.Travel_Route_LV_Layout, _service_list ,option);
+                    adapter_listview = new Adapter_Listview_Service_Request(this, Resource.Layout.SR_Service_Row, _service_list ,option);
                     lv_service.Adapter = adapter_listview;
                     if (_service_list.Count == 0)
                     {
