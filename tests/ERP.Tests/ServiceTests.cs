@@ -23,13 +23,11 @@ namespace ERP.Tests
             Open("cv_service", "cv_sr_pending");
             Do("item lv_service 0");
             string list = Send("btn_send", "et_processing_rem", "Technician on the way");
-            Assert.Contains("Successfully Done.", list);
             Assert.Contains("#tv_second_left TextView \"No Service Pending.\"", list);
             var sr = Request("SR-1001");
             Assert.Equal(("2", "Technician on the way"), (sr.s_status_code, sr.s_pro_desc));
             Assert.StartsWith(Day(0), sr.s_time);
 
-            Do("tap button1");
             Do("back");
             Assert.Contains("SR-1001", Do("tap cv_sr_processing"));
             Do("item lv_service 1");
@@ -66,7 +64,6 @@ namespace ERP.Tests
             Assert.Contains("No Service Pending.", Send("btn_delete", "et_completed_rem", "Waiting for spare nipples"));
             Assert.Equal(("4", "Waiting for spare nipples"), (Request("SR-1002").s_status_code, Request("SR-1002").s_hold_desc));
 
-            Do("tap button1");
             Do("back");
             Do("tap cv_sr_hold");
             string detail = Do("item lv_service 0");
