@@ -667,7 +667,7 @@ namespace ERP
 
                     for (int i = 0; i < _list_visit_purpose.Count; i++)
                     {
-                        if (_obj._com_type.Equals(_list_visit_purpose[i]._Code))
+                        if (_obj._purpose_id.Equals(_list_visit_purpose[i]._Code))
                         {
                             spinner_visit_purpose.SetSelection(i);
                             break;
@@ -683,7 +683,7 @@ namespace ERP
                     _obj2._fid = _obj._cid; 
                    
                     _obj2._fnm = _obj._cnm;
-                    _obj2._fad = _obj._add;
+                    _obj2._fad = _obj._cad;
                     _obj2._lnm = _obj._lnm;
                     _obj2._lat = _obj._lat;
                     _obj2._lng = _obj._lng;
@@ -1017,10 +1017,10 @@ namespace ERP
                     _tbl.Rows[i]["Female_Gifted"] = _list_obj[i].Female_Gifted;
                     _tbl.Rows[i]["Vaccine_Cost"] = _list_obj[i].Vaccine_Cost;
                     _tbl.Rows[i]["Additional_Feed_Cost"] = _list_obj[i].Additional_Feed_Cost;
-                    _tbl.Rows[i]["Female_Chicken_Sold_This_Week"] = _list_obj[i].Female_Chicken_Sold_This_Week;
-                    _tbl.Rows[i]["Female_Chicken_Sold_Total"] = _list_obj[i].Female_Chicken_Sold_Total;
-                    _tbl.Rows[i]["Male_Chicken_Sold_Total"] = _list_obj[i].Male_Chicken_Sold_Total;
-                    _tbl.Rows[i]["Average_Sales_Age"] = _list_obj[i].Average_Sales_Age;
+                    _tbl.Rows[i]["Female_Chicken_Sold_This_Week"] = _list_obj[i].Female_Chk_Sold_Per_Week;
+                    _tbl.Rows[i]["Female_Chicken_Sold_Total"] = _list_obj[i].Female_Chk_Sold_Total;
+                    _tbl.Rows[i]["Male_Chicken_Sold_Total"] = _list_obj[i].Male_Chk_Sold_Total;
+                    _tbl.Rows[i]["Average_Sales_Age"] = _list_obj[i].Avg_Sales_Age;
                     _tbl.Rows[i]["Household_Size_Big"] = _list_obj[i].Household_Size_Big;
                     _tbl.Rows[i]["Household_Size_Small"] = _list_obj[i].Household_Size_Small;
                     _tbl.Rows[i]["Male_Live"] = _list_obj[i].Male_Live;

@@ -389,7 +389,7 @@ namespace ERP
                         break;
                     }
                 }
-                _type_id = _bo.Flock_Type_ID;
+                _type_id = _bo.Breed_Unique_ID;
                 // This search runs against the breed list loaded at that moment. The breed list is
                 // rebuilt by Load_Type when the flock type selection event arrives, so this
                 // position applies to that earlier list.
@@ -445,9 +445,8 @@ namespace ERP
 
 
         /// <summary>
-        /// Only the rows listed here are hidden before each flock type's own rows are shown.
-        /// lout_age_days, lout_avg_weight, lout_mortality_total and the two alive rows are not in
-        /// this list.
+        /// Only the rows listed here are hidden before each flock type's own rows are shown. The
+        /// two alive rows are not in this list: every flock type shows them.
         /// </summary>
         void Invisible_All_Control()
         {
@@ -458,9 +457,12 @@ namespace ERP
             lout_curr_folk_size.Visibility = ViewStates.Gone;
             lout_curr_folk_size_male.Visibility = ViewStates.Gone;
             lout_curr_folk_size_female.Visibility = ViewStates.Gone;
+            lout_age_days.Visibility = ViewStates.Gone;
             lout_age_week.Visibility = ViewStates.Gone;
+            lout_avg_weight.Visibility = ViewStates.Gone;
             lout_avg_weight_male.Visibility = ViewStates.Gone;
             lout_avg_weight_female.Visibility = ViewStates.Gone;
+            lout_mortality_total.Visibility = ViewStates.Gone;
             lout_mortality_7days.Visibility = ViewStates.Gone;
             lout_mortality_male.Visibility = ViewStates.Gone;
             lout_mortality_female.Visibility = ViewStates.Gone;
@@ -634,13 +636,13 @@ namespace ERP
                 _list_breed_type = new MyCommon_BLL().Get_Farmer_Visit_Farmer_Flock_Breed_Type(_flock_type_id);
 
                 new LT_Load_Spinner().LT_Load_Common_Spinner(this, spinner_breed_type, _list_breed_type);
-                // The breed row selected is the one whose code equals the flock type code, if any.
-                // Otherwise the spinner stays on its first row after rebinding.
-                if (_flock_type_id != "")
+                // The breed row selected is the edited row's own breed (_type_id), if it is in the
+                // list. Otherwise the spinner stays on its first row after rebinding.
+                if (_type_id != "")
                 {
                     for (int i = 0; i < _list_breed_type.Count; i++)
                     {
-                        if (_flock_type_id.Equals(_list_breed_type[i]._Code))
+                        if (_type_id.Equals(_list_breed_type[i]._Code))
                         {
                             spinner_breed_type.SetSelection(i);
                             break;

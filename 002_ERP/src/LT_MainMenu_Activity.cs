@@ -36,6 +36,7 @@ namespace ERP
             Join(Resource.Id.cv_agent, typeof(LT_MainMenu_Sub_Agent_Activity));
             Join(Resource.Id.cv_outlet, typeof(LT_MainMenu_Sub_Outlet_Activity));
             Join(Resource.Id.cv_survey, typeof(LT_MainMenu_Sub_Survey_Activity));
+            Join(Resource.Id.cv_farmer, typeof(LT_MainMenu_Sub_Farmer_Activity));
         }
 
         /// <summary>

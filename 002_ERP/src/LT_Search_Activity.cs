@@ -31,7 +31,7 @@ namespace ERP
 
         /// <summary>The records' name, as in "Total Agent : n".</summary>
         protected abstract string _title { get; }
-        /// <summary>The result extra, e.g. "LT_Agent_BO".</summary>
+        /// <summary>The result extra, e.g. "LT_Agent_BO"; null where a row is not picked.</summary>
         protected abstract string _result_key { get; }
         /// <summary>The records entered by eby from fr to to.</summary>
         protected abstract Task<IList> Get_List(string fr, string to, string eby);
@@ -46,7 +46,7 @@ namespace ERP
             SetContentView(Resource.Layout.lt_meeting_search);
             _me = new DataBase().LT_User_Own_Info_Select();
             _option = Intent.GetIntExtra("option", 1);
-            _user = JsonConvert.DeserializeObject<BO.LT_User_BO>(Intent.GetStringExtra("LT_User_BO"));
+            _user = JsonConvert.DeserializeObject<BO.LT_User_BO>(Intent.GetStringExtra("LT_User_BO") ?? "{}");
 
             FindViewById<TextView>(Resource.Id.textView_page_title).Text = _title + " INFO";
             tv_fr_date = FindViewById<TextView>(Resource.Id.tv_fr_date);
@@ -80,6 +80,10 @@ namespace ERP
 
         private void Lv_visit_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
+            if (_result_key == null)
+            {
+                return;
+            }
             Intent intent = new Intent();
             intent.PutExtra(_result_key, JsonConvert.SerializeObject(_list_current[e.Position]));
             SetResult(Result.Ok, intent);

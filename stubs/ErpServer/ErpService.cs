@@ -178,6 +178,7 @@ namespace ErpServer
         /// Keeps the flock rows of _xml (the app's DataTable XML) in _list_inside_bo. The visit's
         /// own position (_lat/_lng sent) goes to _vlat/_vlng; _lat/_lng, _cnm, _cad, _cmo, _cem, _lnm
         /// become the farmer's (_cid = farmer id).
+        /// Get_Farmer_Visit _op "1" gives _lat/_lng back as the visit's own.
         /// </summary>
         public Result_BO Set_Farmer_Visit(LT_Farmer_Visit_BO bo) =>
             Save(S.FarmerVisits, bo._op, bo, x => x._ref, (x, v) => x._ref = v, (old, x) =>
@@ -222,11 +223,13 @@ namespace ErpServer
         static (string, string) Either(string a, string b) => a != "" ? (a, b != "" ? b : a) : (b, b);
 
         /// <summary>
-        /// _op "1": the visit _ref. Otherwise the company's visits entered by _eby, of farmer _cid,
+        /// _op "1" (the visit screen loading a visit to edit): the visit _ref, with the visit's own
+        /// position in _lat/_lng, as the screen sends and loads back its GPS fields. Otherwise (the
+        /// lists, whose map button shows both) the company's visits entered by _eby, of farmer _cid,
         /// in location _loc, dated _frd (or _fdt) .. _tod.
         /// </summary>
         public List<LT_Farmer_Visit_BO> Get_Farmer_Visit(LT_Farmer_Visit_BO bo) => bo._op == "1"
-            ? Pick(S.FarmerVisits, x => x._ref == bo._ref && Eq(x._cc, bo._cc))
+            ? Pick(S.FarmerVisits, x => x._ref == bo._ref && Eq(x._cc, bo._cc)).Select(x => { x._lat = x._vlat; x._lng = x._vlng; return x; }).ToList()
             : Pick(S.FarmerVisits, x => Eq(x._cc, bo._cc) && Eq(x._ref, bo._ref) && Eq(x._eby, bo._eby) && Eq(x._cid, bo._cid)
                 && Eq(x._lid, bo._loc) && InRange(x._vdt, Given(bo._frd) ? bo._frd : bo._fdt, bo._tod));
         #endregion
