@@ -359,7 +359,10 @@ namespace ErpServer
                 _lnm = S.Name("SalesLocation", f._lid), _ty_nm = "Farmer", _off_nm = S.UserName(f._eby),
             }).ToList();
 
-        /// <summary>As Set_Farmer_Visit: _vlat/_vlng = the visit's position, _lat/_lng and names the farmer's.</summary>
+        /// <summary>
+        /// As Set_Farmer_Visit: _vlat/_vlng = the visit's position, _lat/_lng and names the farmer's.
+        /// A reopened visit sends back the farmer's _lat/_lng it was given: the visit's position stays.
+        /// </summary>
         public Result_BO Set_LT_Customer_Visit_SHF_Ins_Upd_Del(LT_SHF_Visit_BO bo) =>
             Save(S.ShfVisits, bo._op, bo, x => x._ref, (x, v) => x._ref = v, (old, x) =>
             {
@@ -367,8 +370,9 @@ namespace ErpServer
                 x._endt = old?._endt ?? Now;
                 x._eby = old?._eby ?? x._uid;
                 x._ftnm = S.Name("Customer_FeedType", x._ftid);
-                x._vlat = x._lat;
-                x._vlng = x._lng;
+                bool same = old != null && x._lat == old._lat && x._lng == old._lng;
+                x._vlat = same ? old._vlat : x._lat;
+                x._vlng = same ? old._vlng : x._lng;
                 var f = S.Farmers.FirstOrDefault(y => y._fid == x._cid);
                 if (f != null)
                 {
