@@ -70,7 +70,7 @@ namespace ERP
             {
                 _me = new DataBase().LT_User_Own_Info_Select();
                 _option = Intent.GetStringExtra("option");
-                _dc = Intent.GetStringExtra("_dc");
+                _dc = Intent.GetStringExtra("_dc") ?? "";
 
                 FindViewById<TextView>(Resource.Id.lt_bts_info_TextView_Title).Text = "BTS Information";
                 btn_edit = FindViewById<Button>(Resource.Id.lt_user_info_btn_new_user);
@@ -460,7 +460,7 @@ namespace ERP
                             {
                                 _user_bo._op = 5;
                             }
-                            _list_all = new LT_WebService_Access().Get_Lt_BTS_Basic_Info(_user_bo);
+                            _list_all = await new LT_WebService_Access().Get_Lt_BTS_Basic_Info(_user_bo);
 
                             this.RunOnUiThread(delegate ()
                             {
@@ -473,6 +473,7 @@ namespace ERP
                                         _current_page_value = 0;
                                         _list_current.Clear();
                                         _is_busy = false;
+                                        _is_searching = false;
                                     }
                                     catch (Exception ex)
                                     {
