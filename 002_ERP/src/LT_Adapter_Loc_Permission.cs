@@ -44,12 +44,16 @@ namespace ERP
             if (_view == null)
             {
                 _view = inflater.Inflate(resource, parent, false);
+                // One handler per row view, attached when it is made: a reused row writes to the
+                // thana its tag names now.
+                CheckBox chk = _view.FindViewById<CheckBox>(Resource.Id.chk_access);
+                chk.CheckedChange += (s, e) => { _lists[(int)chk.Tag]._has_access = e.IsChecked; };
             }
 
             _view.FindViewById<TextView>(Resource.Id.tv_thana_name).Text = lst._name;
             CheckBox chk_access = _view.FindViewById<CheckBox>(Resource.Id.chk_access);
+            chk_access.Tag = position;
             chk_access.Checked = lst._has_access;
-            chk_access.CheckedChange += (s, e) => { lst._has_access = e.IsChecked; };
 
             return _view;
         }

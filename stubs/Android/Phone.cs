@@ -42,6 +42,8 @@ namespace Android
         public static bool GpsOn { get; set; } = true;
         public static (double lat, double lng)? GpsPosition { get; set; }
         public static string LastToast { get; private set; }
+        /// <summary>The result the last finished activity set (code and data), whether or not a caller took it.</summary>
+        public static (Android.App.Result code, Intent data) LastResult { get; private set; }
         /// <summary>Intents that no activity of the app handles (a file to view, the settings), as the phone printed them.</summary>
         public static List<string> Printed { get; } = new List<string>();
         public static TimeSpan IdleLimit { get; set; } = TimeSpan.FromSeconds(30);
@@ -69,7 +71,7 @@ namespace Android
             lock (_stack) _stack.Clear();
             lock (_dialogs) _dialogs.Clear();
             while (_queue.TryDequeue(out _)) { }
-            _pending = 0; _crash = null; _nextPhoto = null; LastToast = null; Printed.Clear();
+            _pending = 0; _crash = null; _nextPhoto = null; LastToast = null; LastResult = default; Printed.Clear();
             NetworkOn = true; GpsOn = true; GpsPosition = (-1.2921, 36.8219);
             DataDir = dataDir;
             // On Linux the personal folder is $HOME/Documents, and it counts only once it exists.
@@ -169,6 +171,7 @@ namespace Android
             bool top;
             lock (_stack) { top = _stack.LastOrDefault() == a; _stack.Remove(a); }
             a.Destroy();
+            LastResult = (a.ResultCode, a.ResultData);
             if (a.Caller != null && a.RequestCode >= 0 && _stack.Contains(a.Caller)) a.Caller.DeliverResult(a.RequestCode, a.ResultCode, a.ResultData);
             if (top) Top?.Resume();
         });
@@ -318,7 +321,11 @@ namespace Android
                     Find<ListView>(parts[1]).ScrollTo(int.Parse(parts[2]));
                     break;
                 case "check":
-                    { var c = Find<CompoundButton>(parts[1]); Check(c, parts[1]); c.Toggle(); }
+                    {
+                        var c = parts.Length >= 4 ? (CompoundButton)Find<ListView>(parts[1]).GetRow(int.Parse(parts[2]))?.FindViewById(IdOf(parts[3])) : Find<CompoundButton>(parts[1]);
+                        if (c == null) throw new InvalidOperationException("No check box #" + parts[3] + " in row " + parts[2]);
+                        Check(c, parts[1]); c.Toggle();
+                    }
                     break;
                 case "query":
                     Find<SearchView>(parts[1]).SetQuery(Rest(2), false);
@@ -350,7 +357,7 @@ namespace Android
                     {
                         var type = _app.GetTypes().FirstOrDefault(t => t.Name == parts[1]) ?? throw new InvalidOperationException("No activity " + parts[1]);
                         var intent = new Intent();
-                        foreach (var extra in parts.Skip(2).Select((p, i) => i == parts.Length - 3 ? Rest(2 + i) : p))
+                        foreach (var extra in parts.Skip(2).Select((p, i) => p.Substring(p.IndexOf('=') + 1).StartsWith("{") ? Rest(2 + i) : p))
                         {
                             int eq = extra.IndexOf('=');
                             var key = extra.Substring(0, eq);
