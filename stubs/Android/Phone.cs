@@ -454,7 +454,8 @@ namespace Android
             void Walk(View x)
             {
                 if (x.Visibility != ViewStates.Visible) return;
-                if (x is TextView t && t.Text != "") texts.Add(t.Text);
+                if (x is CompoundButton cb) texts.Add((cb.Checked ? "[x] " : "[ ] ") + cb.Text);
+                else if (x is TextView t && t.Text != "") texts.Add(t.Text);
                 if (x is ViewGroup g) foreach (var c in g.Children) Walk(c);
             }
             Walk(v);
