@@ -295,6 +295,7 @@ namespace Android
         public static string Do(string command)
         {
             EnterUi();
+            int printed = Printed.Count;
             var parts = command.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             string Rest(int from) => string.Join(" ", command.Trim().Split(' ', from + 1, StringSplitOptions.RemoveEmptyEntries).Skip(from));
             if (parts.Length == 0) return Screen();
@@ -377,7 +378,7 @@ namespace Android
             var crash = _crash;
             _crash = null;
             if (crash != null) throw new InvalidOperationException("The app crashed: " + crash.Message, crash);
-            return Screen();
+            lock (Printed) return string.Concat(Printed.Skip(printed).Select(p => p + Environment.NewLine)) + Screen();
         }
 
         static Android.Gms.Maps.GoogleMap FindMap(View v)
