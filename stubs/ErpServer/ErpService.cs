@@ -1,3 +1,4 @@
+// Part of the stand-in for the company's ERP web service: its methods, one per api/{name} the app posts to.
 using System.Globalization;
 using System.Xml.Linq;
 using BO;

@@ -1,3 +1,4 @@
+// Part of the stand-in for the company's ERP web service: its in-memory data, seeded from seed.json.
 using System.Text.RegularExpressions;
 using BO;
 using Newtonsoft.Json;

@@ -1,3 +1,4 @@
+// Part of the stand-in for the company's ERP web service: its reports, the files the app downloads.
 using System.Text;
 using BO;
 
