@@ -592,8 +592,9 @@ namespace ERP
                                 });
                             }
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            this.RunOnUiThread(() => new MyMessageForm().Failure_Message(this, ex.Message));
                         }
                         finally
                         {

@@ -268,14 +268,14 @@ namespace ERP
 
                         var res = await new LT_WebService_Access().Get_Farmer_Info(_farmer_bo);
 
-                        // The field is replaced before the UI-thread update, so scroll paging may
-                        // briefly read the new list.
-                        _list_Farmer = res;
-
                         RunOnUiThread(() =>
                         {
                             try
                             {
+                                // Replaced on the UI thread, with the paging below, so scroll
+                                // paging never reads the new list into the old one. A null
+                                // result counts as an empty list.
+                                _list_Farmer = res ?? new List<BO.LT_Farmer_BO>();
                                 if (_list_Farmer != null)
                                 {
                                     _current_page_value = 0;
@@ -288,8 +288,6 @@ namespace ERP
                                     lv_Farmer.Adapter = adapter_listview;
                                 }
 
-                                // A null result passes the check above, then throws here and is
-                                // swallowed, leaving the previous list on screen.
                                 if (_list_Farmer.Count == 0)
                                     Toast.MakeText(this, "No Record Found.", ToastLength.Short).Show();
 
@@ -303,9 +301,9 @@ namespace ERP
                             }
                         });
                     }
-                    catch
+                    catch (Exception ex)
                     {
-
+                        RunOnUiThread(() => new MyMessageForm().Failure_Message(this, ex.Message));
                     }
 
                     // The dialog is dismissed on the worker thread after the request, whether it

@@ -121,6 +121,32 @@ namespace ERP.Tests
         }
 
         [Fact]
+        public void A_failed_save_or_load_is_reported()
+        {
+            Fill_New_Farmer("Jane Wambui");
+            MyStatic_Class._Service_URL = "http://127.0.0.1:1/";
+            Assert.Contains("-- dialog: Failure --", Send());
+            Do("tap button1");
+            Do("back");
+            Do("tap btn_yes");
+            Do("tap cv_farmer_view");
+            Assert.Contains("-- dialog: Failure --", Do("tap btnView"));
+        }
+
+        [Fact]
+        public void A_null_farmer_list_shows_no_record_and_the_search_still_works()
+        {
+            Seed_Farmers(3);
+            Open("cv_farmer", "cv_farmer_view");
+            Do("tap btnView");
+            Null_Service();
+            string list = Do("tap btnView");
+            Assert.Contains("Total Farmer : 0", list);
+            Assert.Contains("No Record Found.", list);
+            Assert.Contains("Total Farmer : 0", Do("query svFarmer farmer"));
+        }
+
+        [Fact]
         public void Farmer_report_holds_the_farmers_of_the_location_and_gender()
         {
             Fill_New_Farmer("Jane Wambui");
