@@ -279,21 +279,21 @@ namespace ERP
                     try
                     {
                         List<BO.Survey_BO> list = await new LT_WebService_Access().Get_Survey(o);
-                        // Both lists point at the same result, so an empty search after a reload
-                        // shows the full set without copying.
-                        _list_all = list;
-                        _list_current = _list_all;
                         RunOnUiThread(() =>
                         {
                             try
                             {
+                                // Both lists point at the same result, so an empty search after a
+                                // reload shows the full set without copying. They are replaced here
+                                // on the UI thread, with the adapter, so a tap always indexes the
+                                // rows shown; a null result counts as an empty list.
+                                _list_all = list ?? new List<BO.Survey_BO>();
+                                _list_current = _list_all;
                                 if (_list_all != null)
                                 {
                                     adapter_listview = new LT_Adapter_Listview_Survey(this, Resource.Layout.LT_Survey_Item_Row_View, _list_all, 1);
                                     lv_visit.Adapter = adapter_listview;
                                 }
-                                // Reached also when the service returns null; the count then
-                                // throws and the catch leaves the previous total on screen.
                                 if (_list_all.Count == 0)
                                 {
                                     Toast.MakeText(this, "No Record Found.", ToastLength.Long).Show();
@@ -310,6 +310,7 @@ namespace ERP
                     }
                     catch (Exception ex)
                     {
+                        RunOnUiThread(() => new MyMessageForm().Failure_Message(this, ex.Message));
                     }
                     // Dismissed from the worker thread, not inside RunOnUiThread, and whether or
                     // not the load succeeded.

@@ -68,6 +68,21 @@ namespace ERP.Tests
         }
 
         [Fact]
+        public void A_reload_that_finds_nothing_or_fails_says_so()
+        {
+            Answer(0);
+            Send();
+            Do("tap button1");
+            Do("tap btn_edit");
+            Null_Service();
+            string empty = Do("tap btn_btn_edit");
+            Assert.Contains("Total Survey : 0", empty);
+            Assert.Contains("No Record Found.", empty);
+            MyStatic_Class._Service_URL = "http://127.0.0.1:1/";
+            Assert.Contains("-- dialog: Failure --", Do("tap btn_btn_edit"));
+        }
+
+        [Fact]
         public void Survey_report_lists_the_answers()
         {
             Answer(0);
