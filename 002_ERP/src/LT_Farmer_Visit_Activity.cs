@@ -517,7 +517,7 @@ namespace ERP
                                 }
                                 catch (Exception ex)
                                 {
-
+                                    RunOnUiThread(() => new MyMessageForm().Failure_Message(this, ex.Message));
                                 }
 
                                 // Runs whether the call succeeded or threw, so the progress dialog
@@ -906,7 +906,7 @@ namespace ERP
                             }
                             catch (Exception ex)
                             {
-
+                                RunOnUiThread(() => new MyMessageForm().Failure_Message(this, ex.Message));
                             }
 
                             // Dismissed from the worker thread after the call, whether it

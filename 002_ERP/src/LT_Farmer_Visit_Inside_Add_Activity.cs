@@ -249,8 +249,8 @@ namespace ERP
 
         /// <summary>
         /// This button removes the entry from the shared visit list. It removes the first entry
-        /// whose flock type and breed codes match the current spinner selections, and does not
-        /// touch the fields.
+        /// whose flock type and breed codes match the current spinner selections (in edit mode,
+        /// those of the entry being edited), and does not touch the fields.
         /// </summary>
         private void Btn_cancel_Click(object sender, EventArgs e)
         {
@@ -260,6 +260,7 @@ namespace ERP
                 // then swallows it, so the screen stays open with no message.
                 string flock_type_id = _list_flock_type[spinner_flock_type.SelectedItemPosition]._Code;
                 string breed_type_id = _list_breed_type[spinner_breed_type.SelectedItemPosition]._Code;
+                if (Option == 2) { flock_type_id = _pre_obj.Flock_Type_ID; breed_type_id = _pre_obj.Breed_Unique_ID; }
 
                 if(MyStatic_Class._list_farmer_visit_inside_data != null)
                 {
@@ -288,8 +289,8 @@ namespace ERP
         /// <summary>
         /// Saving works as replace-or-add. Any entry with the same flock and breed codes is removed
         /// first, then a fresh one is appended. This keeps one entry per flock and breed pair from
-        /// this screen. In edit mode, changing either spinner leaves the old entry in place and
-        /// adds a second one.
+        /// this screen. In edit mode the entry being edited is removed too, so changing either
+        /// spinner replaces it.
         /// </summary>
         private void Btn_order_Click(object sender, EventArgs e)
         {
@@ -300,6 +301,8 @@ namespace ERP
 
                 if (MyStatic_Class._list_farmer_visit_inside_data != null)
                 {
+                    if (Option == 2)
+                        MyStatic_Class._list_farmer_visit_inside_data.RemoveAll(x => x.Flock_Type_ID == _pre_obj.Flock_Type_ID && x.Breed_Unique_ID == _pre_obj.Breed_Unique_ID);
                     foreach (Farmer_Visit_Inside_BO _item in MyStatic_Class._list_farmer_visit_inside_data)
                     {
                         if (_item.Flock_Type_ID == flock_type_id && _item.Breed_Unique_ID == breed_type_id)

@@ -162,6 +162,37 @@ namespace ERP.Tests
             Assert.Contains("[1] Broiler | Ross 308 | ", two);
             Do("item list_view_category 1");
             Assert.Contains("Total : 1]", Do("tap btn_cancel"));
+
+            Flock(0, 1, "et_age_days 30");
+            Do("item list_view_category 0");
+            Do("pick spinner_breed_type 1");
+            string edited = Do("tap btn_order");
+            Assert.Contains("Total : 1]", edited);
+            Assert.Contains("[0] Broiler | Ross 308 | ", edited);
+            Flock(0, 0, "et_age_days 40");
+            Do("item list_view_category 0");
+            Do("pick spinner_breed_type 0");
+            Assert.Contains("[0] Broiler | Cobb 500 | ", Do("tap btn_cancel"));
+        }
+
+        [Fact]
+        public void A_visit_that_cannot_be_sent_or_loaded_says_so()
+        {
+            string url = MyStatic_Class._Service_URL, closed = "http://127.0.0.1:1/";
+            Start_Visit();
+            Do("tap btn_location");
+            Flock(0, 0);
+            MyStatic_Class._Service_URL = closed;
+            Do("tap btn_send");
+            Assert.Contains("-- dialog: Failure --", Do("tap btn_yes"));
+            Do("tap button1");
+            MyStatic_Class._Service_URL = url;
+            Do("tap btn_send");
+            Assert.Contains("saved successfully", Do("tap btn_yes"));
+            Do("tap button1");
+            Do("tap btn_edit");
+            MyStatic_Class._Service_URL = closed;
+            Assert.Contains("-- dialog: Failure --", Do("item lv_visit 0"));
         }
     }
 }
