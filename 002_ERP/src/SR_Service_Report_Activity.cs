@@ -129,7 +129,7 @@ namespace ERP
             }
             catch (Exception ex)
             {
-
+                new MyMessageForm().Failure_Message(this, ex.Message);
             }
         }
 
@@ -256,6 +256,7 @@ namespace ERP
             }
             catch (Exception ex)
             {
+                new MyMessageForm().Failure_Message(this, ex.Message);
             }
         }
         /// <summary>

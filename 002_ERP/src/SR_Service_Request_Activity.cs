@@ -165,7 +165,7 @@ namespace ERP
                 {
                     bo.op = "6";
                 }
-                _service_list = await new LT_WebService_Access().Get_Service_Info(bo);
+                _service_list = await new LT_WebService_Access().Get_Service_Info(bo) ?? new List<LT_Service_BO>();
 
                 // A null result is shown the same way as an empty list.
                 if (_service_list != null)
@@ -193,6 +193,7 @@ namespace ERP
             }
             catch (Exception ex) // Error
             {
+                new MyMessageForm().Failure_Message(this, ex.Message);
             }
         }
     }

@@ -191,12 +191,12 @@ namespace ERP
                     // The yes button is disabled at once so a double tap cannot send the update
                     // twice.
                     btn_yes.Enabled = false;
-                    ad.Hide();
+                    ad.Dismiss();
                     Set_Service_Ins_Upd_Del();
                 };
                 btn_no.Click += (a, c) =>
                 {
-                    ad.Hide();
+                    ad.Dismiss();
                 };
 
             }
@@ -224,12 +224,12 @@ namespace ERP
                 btn_yes.Click += (a, c) =>
                 {
                     btn_yes.Enabled = false;
-                    ad.Hide();
+                    ad.Dismiss();
                     Set_Service_Ins_Upd_Del();
                 };
                 btn_no.Click += (a, c) =>
                 {
-                    ad.Hide();
+                    ad.Dismiss();
                 };
 
             }
@@ -302,6 +302,7 @@ namespace ERP
             }
             catch (Exception ex)
             {
+                new MyMessageForm().Failure_Message(this, ex.Message);
             }
 
         }

@@ -87,7 +87,7 @@ namespace ERP
                 list_officer = MyStatic_Class._LT_User_With_All;
                 new LT_Load_Spinner().LT_Load_Service_Officer(this, spinner_officer, list_officer);
             }
-            catch (System.Exception ex) { }
+            catch (System.Exception ex) { new MyMessageForm().Failure_Message(this, ex.Message); }
 
         }
 
@@ -171,7 +171,7 @@ namespace ERP
                 // Operation code 7 selects the service query on the web service.
                 _bo.op = "7";
 
-                _service_list = await new LT_WebService_Access().Get_Service_Info(_bo);
+                _service_list = await new LT_WebService_Access().Get_Service_Info(_bo) ?? new List<BO.LT_Service_BO>();
 
                 // A null result and an empty list both show the no-service message.
                 if (_service_list != null)
@@ -193,7 +193,7 @@ namespace ERP
                 tv_total_items.Visibility = ViewStates.Visible;
                 lv_service.NestedScrollingEnabled = true;
             }
-            catch (System.Exception ex) { }
+            catch (System.Exception ex) { new MyMessageForm().Failure_Message(this, ex.Message); }
 
         }
 

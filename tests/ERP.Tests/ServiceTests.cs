@@ -90,6 +90,37 @@ namespace ERP.Tests
         }
 
         [Fact]
+        public void A_status_update_the_server_cannot_take_shows_the_failure()
+        {
+            Open("cv_service", "cv_sr_pending");
+            Do("item lv_service 0");
+            MyStatic_Class._Service_URL = "http://127.0.0.1:1/";
+            Assert.Contains("-- dialog: Failure --", Send("btn_send", "et_processing_rem", "On my way"));
+        }
+
+        [Fact]
+        public void A_reload_answered_with_null_empties_the_list()
+        {
+            Open("cv_service", "cv_sr_pending");
+            Do("item lv_service 0");
+            string url = MyStatic_Class._Service_URL;
+            using var app = Microsoft.AspNetCore.Builder.WebApplication.Create(new[] { "--urls", "http://127.0.0.1:0" });
+            Microsoft.AspNetCore.Builder.EndpointRouteBuilderExtensions.MapPost(app, "/api/{method}", (string method) => method.StartsWith("Set_") ? "{\"_Result\":true}" : "null");
+            app.StartAsync().GetAwaiter().GetResult();
+            MyStatic_Class._Service_URL = app.Urls.First() + "/";
+            Assert.Contains("#lv_service ListView (0 rows)", Send("btn_send", "et_processing_rem", "On my way"));
+
+            Do("back");
+            MyStatic_Class._Service_URL = url;
+            Do("tap cv_sr_status");
+            Do("tap tv_fr_date");
+            Do("date " + Day(30));
+            Assert.Contains("Total Service(s) : 7", Do("tap btn_get_location"));
+            MyStatic_Class._Service_URL = app.Urls.First() + "/";
+            Assert.Contains("#lv_service ListView (0 rows)", Do("tap btn_get_location"));
+        }
+
+        [Fact]
         public void Status_view_lists_requests_by_officer_status_and_dates_and_opens_one_read_only()
         {
             Open("cv_service", "cv_sr_status");
