@@ -766,7 +766,7 @@ namespace ERP
             }
             catch (Exception e)
             {
-
+                new MyMessageForm().Failure_Message(this, e.Message);
             }
         }
 
@@ -851,7 +851,7 @@ namespace ERP
                                 });
                                 prodialog.Dismiss();
                             }
-                            catch (Exception es) { }
+                            catch (Exception es) { prodialog.Dismiss(); }
                         })).Start();
                     }
                     catch

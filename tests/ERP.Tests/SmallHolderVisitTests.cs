@@ -99,6 +99,15 @@ namespace ERP.Tests
         }
 
         [Fact]
+        public void A_send_the_server_cannot_take_shows_the_failure()
+        {
+            Fill_New_Visit();
+            MyStatic_Class._Service_URL = "http://127.0.0.1:1/";
+            Do("tap btn_send");
+            Assert.Contains("-- dialog: Failure --", Do("tap btn_yes"));
+        }
+
+        [Fact]
         public void Search_reads_the_visit_date_range()
         {
             Send_New_Visit();
