@@ -142,6 +142,10 @@ namespace ERP
                 string flock_id = _list_flock[spinner_flock_type.SelectedItemPosition]._Code;
                 if (MyStatic_Class._list_visit_inside_data!=null)
                 {
+                    // An opened entry (option 2) is removed too, so changing its category, type or
+                    // flock replaces it instead of leaving the old entry beside the new one.
+                    if (Option == 2)
+                        MyStatic_Class._list_visit_inside_data.RemoveAll(x => x._cat_id == _pre_obj._cat_id && x._type_id == _pre_obj._type_id && x._flock_id == _pre_obj._flock_id);
                     foreach (BO.LT_Visit_Inside_BO bo in MyStatic_Class._list_visit_inside_data)
                     {
                         // An entry is identified by the combination of category, type and flock

@@ -46,8 +46,9 @@ namespace ERP.Tests
         }
 
         [Fact]
-        public void Option_2_fills_the_form_and_reselects_the_type()
+        public void Option_2_fills_the_form_and_reselects_the_type_and_saving_replaces_the_entry()
         {
+            MyStatic_Class._list_visit_inside_data.Add(new BO.LT_Visit_Inside_BO { _cat_id = "3", _type_id = "7", _flock_id = "2" });
             SignIn();
             string form = Do("start LT_Customer_Visit_Inside_Add_Activity option:int=2 LT_Visit_Inside_BO="
                 + "{\"_cat_id\":\"3\",\"_type_id\":\"7\",\"_flock_id\":\"2\",\"_placement_size\":\"250\",\"_egg_coll\":\"90\"}");
@@ -55,6 +56,10 @@ namespace ERP.Tests
             Assert.Contains("#spinner_type Spinner \"Egg Sales\"", form);
             Assert.Contains("#spinner_flock_type Spinner \"Layer\"", form);
             Assert.Contains("#edittxt_egg_coll EditText \"90\"", form);
+            Do("pick spinner_flock_type 2");
+            Do("tap btn_order");
+            var row = MyStatic_Class._list_visit_inside_data.Single();
+            Assert.Equal(("7", "3", "90"), (row._type_id, row._flock_id, row._egg_coll));
         }
     }
 }
