@@ -81,7 +81,7 @@ namespace ERP
                 try
                 {
                     // Kept in its own try so a spinner load failure still lets Populate_ListView
-                    // run; that call then fails on a null list_district and is swallowed.
+                    // run; that call then fails on a null list_district and shows the error.
                     new LT_Load_Spinner().LT_Load_District(this, spinner_district);
                     list_district = new TempDatabase_Update().Get_District_List();
                 }
@@ -158,11 +158,11 @@ namespace ERP
                 alert.SetView(convertView);
                 AlertDialog show = alert.Create();
                 show.Show();
-                // The dialog is hidden before the web call, so the confirm prompt does not stay on
-                // screen while saving runs.
-                btn_yes.Click += delegate
+                // The dialog is dismissed before the web call, so the confirm prompt does not stay
+                // on screen while saving runs.
+                btn_yes.Click += async delegate
                 {
-                    show.Hide();
+                    show.Dismiss();
                     // _response is fixed at 1, so the toast branch below is never reached.
                     int _response = 1;
                     BO.Result_BO rbo = new BO.Result_BO();
@@ -170,18 +170,20 @@ namespace ERP
                     // Get_User_Object already sets _op to 1; setting it here again gives the same
                     // value.
                     _cbo = Get_User_Object();
+                    if (_cbo == null) { return; }
                     _cbo._op = 1;
                     if (_response != 0)
                     {
-                        // The call runs on the UI thread and blocks it until the service answers.
-                        rbo = new LT_WebService_Access().Set_Lt_User_Thana_Permission(_cbo);
+                        // The call runs off the UI thread, so the screen does not freeze; a failure is shown.
+                        try { rbo = await Task.Run(() => new LT_WebService_Access().Set_Lt_User_Thana_Permission(_cbo)); }
+                        catch (Exception ex) { new MyMessageForm().Failure_Message(this, ex.Message); return; }
                         if (rbo._Result) { new MyMessageForm().Succesfull_Message(this, "Information Saved Successfully."); }
                         else { new MyMessageForm().Failure_Message(this, "Failure."); }
                     }
                     else { Toast.MakeText(this, rbo._Message, ToastLength.Long).Show(); }
 
                 };
-                btn_no.Click += delegate { show.Hide(); };
+                btn_no.Click += delegate { show.Dismiss(); };
 
 
 
@@ -193,8 +195,8 @@ namespace ERP
         #region[Create Object]
 
         /// <summary>
-        /// Any field that throws, such as a null list or spinner position, leaves the rest unset;
-        /// the half-filled object is still returned and sent.
+        /// Any field that throws, such as a null list or spinner position, shows the error and
+        /// returns null, so no half-filled object is sent.
         /// </summary>
         private BO.LT_User_Location_BO Get_User_Object()
         {
@@ -208,7 +210,7 @@ namespace ERP
                 
                 _cbo._xml_str = Get_Xml_String();
             }
-            catch(Exception) { }
+            catch(Exception ex) { new MyMessageForm().Failure_Message(this, ex.Message); return null; }
             return _cbo;
         }
         /// <summary>
@@ -246,6 +248,8 @@ namespace ERP
             try
             {
                 BO.LT_User_Location_BO _cbo = new BO.LT_User_Location_BO();
+                    // The old district's rows go first, so a failed or empty load leaves none to save.
+                    list_location = null; lv_location.Adapter = null;
                     _cbo._user_id = tv_user_code.Text;
                     _cbo._dept_uni_code = list_district[spinner_district.SelectedItemPosition]._Code;
                     _cbo._op = 1;
@@ -253,8 +257,7 @@ namespace ERP
                     list_location = await new LT_WebService_Access().Get_Lt_User_Thana_Permission(_cbo);
 
 
-                // A null result keeps the earlier adapter and rows; the height is still
-                // recalculated.
+                // A null result leaves no adapter and no rows; the height is still recalculated.
                 if (list_location != null)
                 {
                     adapter_listview = new LT_Adapter_Loc_Permission(this, Resource.Layout.LT_Permission_Thana_List, list_location, 3);
@@ -264,7 +267,7 @@ namespace ERP
                 new MyCommon_BLL().setListViewHeightBasedOnChildren(lv_location, (int)(this.Resources.DisplayMetrics.HeightPixels / this.Resources.DisplayMetrics.Density));
                 lv_location.NestedScrollingEnabled = true;
             }
-            catch (Exception) { }
+            catch (Exception ex) { new MyMessageForm().Failure_Message(this, ex.Message); }
         }
         #endregion
     }

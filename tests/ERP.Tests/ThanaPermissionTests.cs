@@ -52,5 +52,31 @@ namespace ERP.Tests
             Do("tap btn_yes");
             Assert.Equal("101,102,201", Thanas("demo"));
         }
+
+        [Fact]
+        public void A_failed_save_or_district_load_is_shown_and_leaves_no_old_rows()
+        {
+            SignIn();
+            Do("start LT_Permission_Thana_Activity _id=demo");
+            MyStatic_Class._Service_URL = "http://127.0.0.1:1/";
+            Do("tap btn_send");
+            Assert.Contains("Connection refused", Do("tap btn_yes"));
+            Do("tap button1");
+            Assert.Contains("Connection refused", Do("pick spinner_district 1"));
+            Assert.Equal("", Ticks());
+        }
+
+        [Fact]
+        public void Saving_after_a_failed_load_is_refused_and_wipes_nothing()
+        {
+            SignIn();
+            string url = MyStatic_Class._Service_URL;
+            MyStatic_Class._Service_URL = "http://127.0.0.1:1/";
+            Do("start LT_Permission_Thana_Activity _id=demo");
+            MyStatic_Class._Service_URL = url;
+            Do("tap btn_send");
+            Assert.Contains("-- dialog: Failure --", Do("tap btn_yes"));
+            Assert.Equal("101,102", Thanas("demo"));
+        }
     }
 }
