@@ -192,18 +192,18 @@ namespace ERP
                             {
                                 try
                                 {
-                                    // An empty result makes _list_all[0] throw; the catch leaves
-                                    // the previous counts on screen.
+                                    // An empty result makes _list_all[0] throw; the catch then
+                                    // shows zero counts, not the previous district's.
                                     tv_survey_pending.Text = _list_all[0]._bid.Trim();
                                     tv_pending_tl.Text = _list_all[0]._ds.Trim();
                                     tv_pending_admin.Text = _list_all[0]._th.Trim();
                                     tv_survey_done.Text = _list_all[0]._type.Trim();
                                 }
-                                catch { }
+                                catch { tv_survey_pending.Text = tv_pending_tl.Text = tv_pending_admin.Text = tv_survey_done.Text = "0"; }
 
                             });
                         }
-                        catch { }
+                        catch (Exception ex) { RunOnUiThread(() => new MyMessageForm().Failure_Message(this, ex.Message)); }
                         // Runs whether or not the request failed, so the dialog never stays up
                         // after an error.
                         prodialog.Dismiss();

@@ -28,6 +28,15 @@ namespace ERP.Tests
         }
 
         [Fact]
+        public void A_failed_dashboard_reload_is_shown()
+        {
+            SignIn();
+            Do("start LT_Dashboard_Activity");
+            MyStatic_Class._Service_URL = "http://127.0.0.1:1/";
+            Assert.Contains("Connection refused", Do("tap btn_view"));
+        }
+
+        [Fact]
         public void Tower_list_searches_by_id_pages_by_25_and_a_reload_pages_the_list_it_loaded()
         {
             Store.Towers.AddRange(Enumerable.Range(10, 30).Select(n => new BTS_Basic_BO { _bid = "BTS-00" + n, _ds = "Nairobi", _st = "2" }));
