@@ -242,7 +242,7 @@ namespace ERP
 
                 // With empty text the whole _list_all is returned, so clearing the search shows
                 // every site again.
-                _list_sv = FindInsideHadithsList(e.NewText);
+                _list_sv = FindInsideHadithsList(e.NewText.Trim());
 
                 // The paging offset and current list are reset before filling, so results from an
                 // earlier query are not kept.
@@ -289,9 +289,10 @@ namespace ERP
                         if (_bts_wbo != null)
                         {
                             // A result of Ok from a pending-list entry removes the opened site
-                            // from _list_all locally instead of reloading from the server. Paging
-                            // then restarts from the first page.
+                            // from _list_all and the search result locally instead of reloading
+                            // from the server. Paging then restarts from the first page.
                             _list_all.Remove(_bts_wbo);
+                            _list_sv.Remove(_bts_wbo);
                             try
                             {
                                 _current_page_value = 0;
@@ -512,9 +513,9 @@ namespace ERP
                                 }
                             });
                         }
-                        catch
+                        catch (Exception ex)
                         {
-
+                            RunOnUiThread(() => new MyMessageForm().Failure_Message(this, ex.Message));
                         }
                         // The dialog is dismissed from the worker thread whether the load
                         // succeeded or failed.

@@ -1,4 +1,5 @@
 using System.Linq;
+using Android;
 using BO;
 using Xunit;
 
@@ -47,6 +48,18 @@ namespace ERP.Tests
             Assert.Contains("(34 rows)", Do("scroll " + List + " 20"));
             Assert.Contains("(1 rows)", Do("query lt_bts_info_SearchView_SearchInside bts-0003"));
             Assert.Contains("(25 rows)", Do("tap lt_user_info_btn_new_user"));
+        }
+
+        [Fact]
+        public void A_site_approved_while_searching_leaves_the_filtered_list()
+        {
+            SignIn();
+            Do("start LT_BTS_Info_Activity _dc=0 option=3");
+            Do("query lt_bts_info_SearchView_SearchInside 0007");
+            Do("item " + List + " 0");
+            Phone.Top.SetResult(Android.App.Result.Ok);
+            Phone.Top.Finish();
+            Assert.Contains("(0 rows)", Do("screen"));
         }
 
         [Fact]
