@@ -164,7 +164,9 @@ namespace ERP
                     // Operation code 3 here asks the server for the contact persons of this
                     // customer.
                     cbo._op = "3";
-                    List<BO.LT_Customer_CP_BO> _list_customer_cp = await new LT_WebService_Access().Get_Lt_Customer_CP_Info(cbo);
+                    List<BO.LT_Customer_CP_BO> _list_customer_cp;
+                    try { _list_customer_cp = await new LT_WebService_Access().Get_Lt_Customer_CP_Info(cbo); }
+                    catch (Exception ex) { RunOnUiThread(() => new MyMessageForm().Failure_Message(this, ex.Message)); prodialog.Dismiss(); return; }
                     this._list_customer_cp = _list_customer_cp;
 
                     RunOnUiThread(() =>
@@ -175,9 +177,8 @@ namespace ERP
                             _lv_adapter = new LT_Adapter_Listview_Customer_CP(this, Resource.Layout.LT_Customer_CP_Row, _list_customer_cp, 1);
                             lv_customer.Adapter = _lv_adapter;
                         }
-                        // This check is outside the null check, so a null result throws on the UI
-                        // thread.
-                        if (_list_customer_cp.Count == 0)
+                        // A null result counts as no record, as an empty one does.
+                        if (_list_customer_cp == null || _list_customer_cp.Count == 0)
                         {
                             Toast.MakeText(this, "No Record Found.", ToastLength.Long).Show();
                         }

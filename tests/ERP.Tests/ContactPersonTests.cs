@@ -1,6 +1,8 @@
 using System.Linq;
 using Android;
 using BO;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -22,6 +24,21 @@ namespace ERP.Tests
             Assert.DoesNotContain("LT_Customer_CP_Search_Activity", Do("item lv_customer 0"));
             Assert.Equal(Android.App.Result.Ok, Phone.LastResult.code);
             Assert.Equal("1", JsonConvert.DeserializeObject<LT_Customer_CP_BO>(Phone.LastResult.data.GetStringExtra("LT_Customer_CP_BO"))._ref);
+        }
+
+        [Fact]
+        public void A_null_or_failed_contact_person_load_shows_no_record_or_the_error()
+        {
+            SignIn();
+            var none = WebApplication.Create(new[] { "--urls", "http://127.0.0.1:0" });
+            none.MapPost("/api/{method}", () => Results.Content("null", "application/json"));
+            none.StartAsync().GetAwaiter().GetResult();
+            MyStatic_Class._Service_URL = none.Urls.First() + "/";
+            const string start = "start LT_Customer_CP_Search_Activity LT_Customer_CP_BO={\"_cid\": \"C001\"}";
+            Assert.Contains("No Record Found.", Do(start));
+            none.DisposeAsync().AsTask().GetAwaiter().GetResult();
+            MyStatic_Class._Service_URL = "http://127.0.0.1:1/";
+            Assert.Contains("Connection refused", Do(start));
         }
 
         [Fact]
