@@ -137,7 +137,7 @@ namespace ERP
                 {
                     // Disabling Yes stops a second tap from sending the same request twice.
                     btn_yes.Enabled = false;
-                    ad.Hide();
+                    ad.Dismiss();
                     // The operation code depends on the reference: empty means insert (1),
                     // otherwise update (2).
                     Set_LT_Customer_Ins_Upd_Del(tv_ref.Text == "" ? 1 : 2);
@@ -145,9 +145,9 @@ namespace ERP
 
                 btn_no.Click += delegate
                 {
-                    // Hide keeps the dialog object, so pressing Save again builds and shows a new
+                    // Dismiss closes the dialog for good; pressing Save again builds and shows a new
                     // dialog.
-                    ad.Hide();
+                    ad.Dismiss();
                 };
             }
             catch (Exception)
@@ -182,7 +182,7 @@ namespace ERP
                 btn_yes.Click += delegate
                 {
                     btn_yes.Enabled = false;
-                    ad.Hide();
+                    ad.Dismiss();
                     // Operation code 3 asks the server to delete the record named by the
                     // reference.
                     Set_LT_Customer_Ins_Upd_Del(3);
@@ -190,7 +190,7 @@ namespace ERP
 
                 btn_no.Click += delegate
                 {
-                    ad.Hide();
+                    ad.Dismiss();
                 };
             }
             catch (Exception)
@@ -250,7 +250,7 @@ namespace ERP
 
                 // The customer name is the only field that must be filled; the other fields may be
                 // sent empty.
-                if (et_customer_name.Text == "")
+                if (et_customer_name.Text.Trim() == "")
                 {
                     new MyMessageForm().Information_Message(this, "Please eneter customer name.");
                     return;
@@ -308,8 +308,9 @@ namespace ERP
                                 });
                             }
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            RunOnUiThread(() => new MyMessageForm().Failure_Message(this, ex.Message));
                         }
                         // The dialog is dismissed from the worker thread, after the try block, so
                         // this runs on success, failure and error alike.
