@@ -236,8 +236,8 @@ namespace ERP
 
                     if (Isloading)
                     {
-                        // The returned Task is not awaited; any failure is absorbed by the try
-                        // inside UpdateMapView.
+                        // The returned Task is not awaited; any failure, such as a tower without
+                        // a numeric position, is shown by the try inside UpdateMapView.
                         UpdateMapView();
                         Isloading = false;
                     }
@@ -278,7 +278,7 @@ namespace ERP
                 _myMap.AnimateCamera(cameraPosition);
                 mapFragment.GetMapAsync(this);
             }
-            catch (Exception) { }
+            catch (Exception ex) { new MyMessageForm().Failure_Message(this, ex.Message); }
 
         }
         public void OnMapReady(GoogleMap googleMap)
