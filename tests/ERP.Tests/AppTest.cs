@@ -21,13 +21,14 @@ namespace ERP.Tests
 
         public void Dispose() => _server.DisposeAsync().AsTask().GetAwaiter().GetResult();
 
-        /// <summary>Points the app at a service that answers every call with null.</summary>
-        protected static void Null_Service()
+        /// <summary>Points the app at a service that takes every Set_ call and answers every other call with null.</summary>
+        protected static WebApplication Null_Service()
         {
             var app = WebApplication.Create(new[] { "--urls", "http://127.0.0.1:0", "--Logging:LogLevel:Default", "Warning" });
-            app.MapPost("/api/{method}", () => "null");
+            app.MapPost("/api/{method}", (string method) => method.StartsWith("Set_") ? "{\"_Result\":true}" : "null");
             app.StartAsync().GetAwaiter().GetResult();
             MyStatic_Class._Service_URL = app.Urls.First() + "/";
+            return app;
         }
 
         /// <summary>Signs the seed user in from the start screen; returns the screen after.</summary>

@@ -1,8 +1,6 @@
 using System.Linq;
 using Android;
 using BO;
-using Microsoft.AspNetCore.Builder;
-using Microsoft.AspNetCore.Http;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -30,10 +28,7 @@ namespace ERP.Tests
         public void A_null_or_failed_contact_person_load_shows_no_record_or_the_error()
         {
             SignIn();
-            var none = WebApplication.Create(new[] { "--urls", "http://127.0.0.1:0" });
-            none.MapPost("/api/{method}", () => Results.Content("null", "application/json"));
-            none.StartAsync().GetAwaiter().GetResult();
-            MyStatic_Class._Service_URL = none.Urls.First() + "/";
+            var none = Null_Service();
             const string start = "start LT_Customer_CP_Search_Activity LT_Customer_CP_BO={\"_cid\": \"C001\"}";
             Assert.Contains("No Record Found.", Do(start));
             none.DisposeAsync().AsTask().GetAwaiter().GetResult();

@@ -139,7 +139,7 @@ namespace ERP.Tests
             Seed_Farmers(3);
             Open("cv_farmer", "cv_farmer_view");
             Do("tap btnView");
-            Null_Service();
+            using var none = Null_Service();
             string list = Do("tap btnView");
             Assert.Contains("Total Farmer : 0", list);
             Assert.Contains("No Record Found.", list);

@@ -104,10 +104,7 @@ namespace ERP.Tests
             Open("cv_service", "cv_sr_pending");
             Do("item lv_service 0");
             string url = MyStatic_Class._Service_URL;
-            using var app = Microsoft.AspNetCore.Builder.WebApplication.Create(new[] { "--urls", "http://127.0.0.1:0" });
-            Microsoft.AspNetCore.Builder.EndpointRouteBuilderExtensions.MapPost(app, "/api/{method}", (string method) => method.StartsWith("Set_") ? "{\"_Result\":true}" : "null");
-            app.StartAsync().GetAwaiter().GetResult();
-            MyStatic_Class._Service_URL = app.Urls.First() + "/";
+            using var none = Null_Service();
             Assert.Contains("#lv_service ListView (0 rows)", Send("btn_send", "et_processing_rem", "On my way"));
 
             Do("back");
@@ -116,7 +113,7 @@ namespace ERP.Tests
             Do("tap tv_fr_date");
             Do("date " + Day(30));
             Assert.Contains("Total Service(s) : 7", Do("tap btn_get_location"));
-            MyStatic_Class._Service_URL = app.Urls.First() + "/";
+            MyStatic_Class._Service_URL = none.Urls.First() + "/";
             Assert.Contains("#lv_service ListView (0 rows)", Do("tap btn_get_location"));
         }
 

@@ -74,7 +74,7 @@ namespace ERP.Tests
             Send();
             Do("tap button1");
             Do("tap btn_edit");
-            Null_Service();
+            using var none = Null_Service();
             string empty = Do("tap btn_btn_edit");
             Assert.Contains("Total Survey : 0", empty);
             Assert.Contains("No Record Found.", empty);
