@@ -602,7 +602,7 @@ namespace ERP
                                 });
                             }
                         }
-                        catch (Exception ex) { }
+                        catch (Exception ex) { RunOnUiThread(() => new MyMessageForm().Failure_Message(this, ex.Message)); }
                         // Dismissed whether the call succeeded, failed or threw.
                         prodialog.Dismiss();
                     })).Start();
