@@ -330,8 +330,9 @@ namespace ERP
 
                     }
 
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        RunOnUiThread(() => new MyMessageForm().Failure_Message(this, ex.Message));
                     }
                     // Reached whether or not the load succeeded, so the progress dialog always
                     // closes.
