@@ -47,6 +47,7 @@ namespace ERP.Tests
             Do("tap button1");
             string search = Do("tap btn_edit");
             Assert.Contains("Total Meeting : 1", search);
+            Assert.Contains("Male : 12 | Female : 9", search);
             string form = Do("item lv_visit 0");
             Assert.Contains("#et_ward EditText \"Ward 7\"", form);
             Assert.Contains("#txtv_image_main ImageViewAsync [image", form);
@@ -61,6 +62,23 @@ namespace ERP.Tests
             Do("tap btn_del");
             Do("tap btn_yes");
             Assert.Empty(Store.Meetings);
+        }
+
+        [Fact]
+        public void A_failed_send_is_shown()
+        {
+            Fill_New_Meeting("Ward 7");
+            MyStatic_Class._Service_URL = "http://127.0.0.1:1/";
+            Do("tap btn_send");
+            Assert.Contains("-- dialog: Failure --", Do("tap btn_yes"));
+        }
+
+        [Fact]
+        public void A_failed_search_is_shown()
+        {
+            Open("cv_meeting", "cv_meeting_entry");
+            MyStatic_Class._Service_URL = "http://127.0.0.1:1/";
+            Assert.Contains("-- dialog: Failure --", Do("tap btn_edit"));
         }
 
         [Fact]
