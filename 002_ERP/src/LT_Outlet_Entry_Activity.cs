@@ -572,7 +572,7 @@ namespace ERP
                                 this.RunOnUiThread(() => { new MyMessageForm().Information_Message(this, rbo._Message); });
                             }
                         }
-                        catch (Exception) { }
+                        catch (Exception ex) { this.RunOnUiThread(() => { new MyMessageForm().Failure_Message(this, ex.Message); }); }
                         prodialog.Dismiss();
                     }).Start();
                 }

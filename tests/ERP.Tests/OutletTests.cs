@@ -53,6 +53,14 @@ namespace ERP.Tests
         }
 
         [Fact]
+        public void A_failed_send_is_shown()
+        {
+            Fill_New_Outlet("Hill Butchery");
+            MyStatic_Class._Service_URL = "http://127.0.0.1:1/";
+            Assert.Contains("-- dialog: Failure --", Send());
+        }
+
+        [Fact]
         public void Outlet_is_edited_through_the_search_then_deleted_when_online()
         {
             Fill_New_Outlet("Hill Butchery");
