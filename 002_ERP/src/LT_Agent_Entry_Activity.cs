@@ -843,9 +843,10 @@ namespace ERP
                         }
                         catch (Exception ax)
                         {
+                            RunOnUiThread(delegate { new MyMessageForm().Failure_Message(this, ax.Message); });
                         }
                         // Dismiss is reached even when the service call throws, because that
-                        // exception is swallowed.
+                        // exception is caught above.
                         prodialog.Dismiss();
                     })).Start();
                 }
