@@ -784,12 +784,10 @@ namespace ERP
 
 
                 #region "Get Photo"
-                // A photo is mandatory for insert, update and delete alike, so a delete also fails
-                // without a loaded or taken photo.
-                if (is_photo_found)
+                // A photo is mandatory for insert and update; a delete goes without one.
+                if (is_photo_found && img_view.Drawable is Android.Graphics.Drawables.BitmapDrawable)
                 {
-                    // This assumes the view holds a BitmapDrawable. Any other drawable type throws
-                    // and the whole save is silently abandoned.
+                    // A server photo still loading has no BitmapDrawable yet and counts as none.
                     Bitmap image = ((Android.Graphics.Drawables.BitmapDrawable)img_view.Drawable).Bitmap;
                     MemoryStream memory = new MemoryStream();
                     image.Compress(Bitmap.CompressFormat.Jpeg, 100, memory);
@@ -802,7 +800,7 @@ namespace ERP
 
                     cbo._img_byte = bitmapData1;
                 }
-                else
+                else if (Option != 3)
                 {
                     new MyMessageForm().Information_Message(this, "Please take photo.");
                     return;

@@ -557,16 +557,16 @@ namespace ERP
                     new MyMessageForm().Information_Message(this, "Please select customer location.");
                     return;
                 }
-                if(is_photo_found)
+                // A photo is mandatory for insert and update; a delete goes without one.
+                if(is_photo_found && img_view.Drawable is Android.Graphics.Drawables.BitmapDrawable)
                 {
-                    // This assumes the view currently holds a BitmapDrawable, from a camera
-                    // capture or a loaded URL image.
+                    // A server photo still loading has no BitmapDrawable yet and counts as none.
                     Android.Graphics.Bitmap bm = ((Android.Graphics.Drawables.BitmapDrawable)img_view.Drawable).Bitmap;
                     // The photo is resized with 300 and 450 as the bounds before upload.
                     byte[] imageBytes = new MyCommon_BLL().ResizeImageAndroid(bm, 300f, 450f);
                     cbo._img_byte = imageBytes;
                 }
-                else
+                else if (Option != 3)
                 {
                     new MyMessageForm().Information_Message(this, "Please take photo.");
                     return;
