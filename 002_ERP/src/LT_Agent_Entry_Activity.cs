@@ -171,12 +171,13 @@ namespace ERP
                 #region "Check Camera permission"
                 try
                 {
-                    // If permission is missing, the request is made but TakePhoto is still called
-                    // at once without waiting for the user's answer. The request code 1 is not
+                    // If permission is missing, the request is made and this tap ends there; the
+                    // next tap takes the photo once the user has answered. The request code 1 is not
                     // handled in a permission callback here.
                     if (ContextCompat.CheckSelfPermission(global::Android.App.Application.Context, Android.Manifest.Permission.Camera) != Permission.Granted)
                     {
                         ActivityCompat.RequestPermissions(this, new String[] { Android.Manifest.Permission.Camera }, 1);
+                        return;
                     }
                 }
                 catch (Exception ex)
@@ -547,6 +548,7 @@ namespace ERP
             }
             catch (Exception ex)
             {
+                new MyMessageForm().Failure_Message(this, ex.Message);
             }
         }
 

@@ -128,9 +128,10 @@ namespace ERP
                     //ask permission if android 6
                     if (ContextCompat.CheckSelfPermission(Android.App.Application.Context, Android.Manifest.Permission.Camera) != Android.Content.PM.Permission.Granted)
                     {
-                        // The request is asynchronous, and TakePhoto is called right away whatever
-                        // the user answers.
+                        // The request is asynchronous, so this tap ends here; the next tap takes the
+                        // photo once the user has answered.
                         ActivityCompat.RequestPermissions(this, new string[] { Android.Manifest.Permission.Camera }, 1);
+                        return;
                     }
                 }
                 catch (Exception exp) { }
@@ -187,7 +188,7 @@ namespace ERP
                 // img_view.
                 is_photo_found = true;
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { new MyMessageForm().Failure_Message(this, ex.Message); }
         }
         #endregion
 

@@ -687,11 +687,12 @@ namespace ERP
             {
                 try
                 {
-                    // When camera permission is missing, the request is made and TakePhoto still
-                    // runs right after it without waiting for the user's answer.
+                    // When camera permission is missing, the request is made and this tap ends there;
+                    // the next tap takes the photo once the user has answered.
                     if (ContextCompat.CheckSelfPermission(Android.App.Application.Context, Android.Manifest.Permission.Camera) != Android.Content.PM.Permission.Granted)
                     {
                         ActivityCompat.RequestPermissions(this, new String[] { Android.Manifest.Permission.Camera }, 1);
+                        return;
                     }
                 }
                 catch (Exception) { }
@@ -747,7 +748,7 @@ namespace ERP
                 // picture back from the view.
                 is_photo_found = true;
             }
-            catch (Exception) { }
+            catch (Exception ex) { new MyMessageForm().Failure_Message(this, ex.Message); }
         }
 
         #region Screen control function
