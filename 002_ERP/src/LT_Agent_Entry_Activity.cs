@@ -171,12 +171,13 @@ namespace ERP
                 #region "Check Camera permission"
                 try
                 {
-                    // If permission is missing, the request is made but TakePhoto is still called
-                    // at once without waiting for the user's answer. The request code 1 is not
+                    // If permission is missing, the request is made and this tap ends there; the
+                    // next tap takes the photo once the user has answered. The request code 1 is not
                     // handled in a permission callback here.
                     if (ContextCompat.CheckSelfPermission(global::Android.App.Application.Context, Android.Manifest.Permission.Camera) != Permission.Granted)
                     {
                         ActivityCompat.RequestPermissions(this, new String[] { Android.Manifest.Permission.Camera }, 1);
+                        return;
                     }
                 }
                 catch (Exception ex)
@@ -547,6 +548,7 @@ namespace ERP
             }
             catch (Exception ex)
             {
+                new MyMessageForm().Failure_Message(this, ex.Message);
             }
         }
 
@@ -784,12 +786,10 @@ namespace ERP
 
 
                 #region "Get Photo"
-                // A photo is mandatory for insert, update and delete alike, so a delete also fails
-                // without a loaded or taken photo.
-                if (is_photo_found)
+                // A photo is mandatory for insert and update; a delete goes without one.
+                if (is_photo_found && img_view.Drawable is Android.Graphics.Drawables.BitmapDrawable)
                 {
-                    // This assumes the view holds a BitmapDrawable. Any other drawable type throws
-                    // and the whole save is silently abandoned.
+                    // A server photo still loading has no BitmapDrawable yet and counts as none.
                     Bitmap image = ((Android.Graphics.Drawables.BitmapDrawable)img_view.Drawable).Bitmap;
                     MemoryStream memory = new MemoryStream();
                     image.Compress(Bitmap.CompressFormat.Jpeg, 100, memory);
@@ -802,7 +802,7 @@ namespace ERP
 
                     cbo._img_byte = bitmapData1;
                 }
-                else
+                else if (Option != 3)
                 {
                     new MyMessageForm().Information_Message(this, "Please take photo.");
                     return;
@@ -843,9 +843,10 @@ namespace ERP
                         }
                         catch (Exception ax)
                         {
+                            RunOnUiThread(delegate { new MyMessageForm().Failure_Message(this, ax.Message); });
                         }
                         // Dismiss is reached even when the service call throws, because that
-                        // exception is swallowed.
+                        // exception is caught above.
                         prodialog.Dismiss();
                     })).Start();
                 }

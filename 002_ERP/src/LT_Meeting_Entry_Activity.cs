@@ -128,9 +128,10 @@ namespace ERP
                     //ask permission if android 6
                     if (ContextCompat.CheckSelfPermission(Android.App.Application.Context, Android.Manifest.Permission.Camera) != Android.Content.PM.Permission.Granted)
                     {
-                        // The request is asynchronous, and TakePhoto is called right away whatever
-                        // the user answers.
+                        // The request is asynchronous, so this tap ends here; the next tap takes the
+                        // photo once the user has answered.
                         ActivityCompat.RequestPermissions(this, new string[] { Android.Manifest.Permission.Camera }, 1);
+                        return;
                     }
                 }
                 catch (Exception exp) { }
@@ -187,7 +188,7 @@ namespace ERP
                 // img_view.
                 is_photo_found = true;
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { new MyMessageForm().Failure_Message(this, ex.Message); }
         }
         #endregion
 
@@ -557,16 +558,16 @@ namespace ERP
                     new MyMessageForm().Information_Message(this, "Please select customer location.");
                     return;
                 }
-                if(is_photo_found)
+                // A photo is mandatory for insert and update; a delete goes without one.
+                if(is_photo_found && img_view.Drawable is Android.Graphics.Drawables.BitmapDrawable)
                 {
-                    // This assumes the view currently holds a BitmapDrawable, from a camera
-                    // capture or a loaded URL image.
+                    // A server photo still loading has no BitmapDrawable yet and counts as none.
                     Android.Graphics.Bitmap bm = ((Android.Graphics.Drawables.BitmapDrawable)img_view.Drawable).Bitmap;
                     // The photo is resized with 300 and 450 as the bounds before upload.
                     byte[] imageBytes = new MyCommon_BLL().ResizeImageAndroid(bm, 300f, 450f);
                     cbo._img_byte = imageBytes;
                 }
-                else
+                else if (Option != 3)
                 {
                     new MyMessageForm().Information_Message(this, "Please take photo.");
                     return;
@@ -602,7 +603,7 @@ namespace ERP
                                 });
                             }
                         }
-                        catch (Exception ex) { }
+                        catch (Exception ex) { RunOnUiThread(() => new MyMessageForm().Failure_Message(this, ex.Message)); }
                         // Dismissed whether the call succeeded, failed or threw.
                         prodialog.Dismiss();
                     })).Start();
