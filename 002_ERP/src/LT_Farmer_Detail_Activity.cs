@@ -179,7 +179,7 @@ namespace ERP
                     mapFragment.GetMapAsync(this);
 
                     Android.App.FragmentTransaction fragTx = this.FragmentManager.BeginTransaction();
-                    fragTx.Add(Resource.Id.mapView, mapFragment, "map");
+                    fragTx.Replace(Resource.Id.mapView, mapFragment, "map");
                     fragTx.Commit();
                 }
 
