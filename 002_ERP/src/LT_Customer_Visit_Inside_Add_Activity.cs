@@ -102,11 +102,12 @@ namespace ERP
         {
             try
             {
-                // Cancel removes the entry matching the current selections from the visit list
-                // instead of just closing the form.
+                // Cancel removes the entry matching the current selections (with option 2, the
+                // opened entry) from the visit list instead of just closing the form.
                 string cat_id = _list_category[spinner_category.SelectedItemPosition]._Code;
                 string type_id = _list_type[spinner_type.SelectedItemPosition]._Code;
                 string flock_id = _list_flock[spinner_flock_type.SelectedItemPosition]._Code;
+                if (Option == 2) { cat_id = _pre_obj._cat_id; type_id = _pre_obj._type_id; flock_id = _pre_obj._flock_id; }
                 if (MyStatic_Class._list_visit_inside_data != null)
                 {
                     foreach (BO.LT_Visit_Inside_BO bo in MyStatic_Class._list_visit_inside_data)

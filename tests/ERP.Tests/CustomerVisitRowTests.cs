@@ -46,7 +46,7 @@ namespace ERP.Tests
         }
 
         [Fact]
-        public void Option_2_fills_the_form_and_reselects_the_type_and_saving_replaces_the_entry()
+        public void Option_2_fills_the_form_and_reselects_the_type_saving_replaces_and_cancel_removes_the_opened_entry()
         {
             MyStatic_Class._list_visit_inside_data.Add(new BO.LT_Visit_Inside_BO { _cat_id = "3", _type_id = "7", _flock_id = "2" });
             SignIn();
@@ -60,6 +60,12 @@ namespace ERP.Tests
             Do("tap btn_order");
             var row = MyStatic_Class._list_visit_inside_data.Single();
             Assert.Equal(("7", "3", "90"), (row._type_id, row._flock_id, row._egg_coll));
+
+            MyStatic_Class._list_visit_inside_data.Add(new BO.LT_Visit_Inside_BO { _cat_id = "3", _type_id = "7", _flock_id = "2" });
+            Do("start LT_Customer_Visit_Inside_Add_Activity option:int=2 LT_Visit_Inside_BO={\"_cat_id\":\"3\",\"_type_id\":\"7\",\"_flock_id\":\"2\"}");
+            Do("pick spinner_flock_type 2");
+            Do("tap btn_cancel");
+            Assert.Equal("3", MyStatic_Class._list_visit_inside_data.Single()._flock_id);
         }
     }
 }
