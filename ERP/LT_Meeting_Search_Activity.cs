@@ -89,7 +89,7 @@ namespace ERP
         private void HandleEvents()
         {
             btn_edit.Click += Btn_edit_Click;
-            lv_visit.ItemClick += this.Lv_curr_user_ItemClick;
+            lv_visit.ItemClick += this.Lv_visit_ItemClick;
             this.sv_customer.QueryTextChange += this.SearchView_QueryTextChange;
             this.tv_fr_date.Click += delegate
             {
@@ -127,8 +127,7 @@ namespace ERP
             {
                 // An empty field opens the picker on today; otherwise the picker opens on the
                 // field's current date.
-                bool flag = tv_control.Text == "";
-                if (flag)
+                if (tv_control.Text == "")
                 {
                     this.dialog = new DatePickerFragment(this, DateTime.Now, this);
                 }
@@ -158,15 +157,13 @@ namespace ERP
         /// </summary>
         private void UpdateDisplay(DateTime selectedDate)
         {
-            bool flag = this.Option == 1;
-            if (flag)
+            if (this.Option == 1)
             {
                 this.tv_fr_date.Text = selectedDate.ToString("yyyy-MM-dd");
             }
             else
             {
-                bool flag2 = this.Option == 2;
-                if (flag2)
+                if (this.Option == 2)
                 {
                     this.tv_to_date.Text = selectedDate.ToString("yyyy-MM-dd");
                 }
@@ -178,7 +175,7 @@ namespace ERP
             }
         }
 
-        private void Lv_curr_user_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
+        private void Lv_visit_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
             try
             {
@@ -202,7 +199,7 @@ namespace ERP
         {
             try
             {
-                _list_current = FindInsideHadithsList(e.NewText);
+                _list_current = FindInsideList(e.NewText);
                 if (this._list_current != null)
                 {
                     this.adapter_listview = new LT_Adapter_Listview_Meeting(this, Resource.Layout.lt_adapter_listview_meeting, this._list_current, 1);
@@ -221,16 +218,16 @@ namespace ERP
         /// Matches the query case-insensitively as a substring of _ref_no and skips null entries.
         /// Null or empty text, or any exception while filtering, yields the full unfiltered list.
         /// </summary>
-        private List<LT_Meeting_BO> FindInsideHadithsList(string text)
+        private List<LT_Meeting_BO> FindInsideList(string text)
         {
-            List<LT_Meeting_BO> alletem = new List<LT_Meeting_BO>();
-            alletem = _list_all;
+            List<LT_Meeting_BO> all_item = new List<LT_Meeting_BO>();
+            all_item = _list_all;
             try
             {
                 List<LT_Meeting_BO> filteredList = new List<LT_Meeting_BO>();
                 if (text != null && text.Length > 0)
                 {
-                    foreach (LT_Meeting_BO item in alletem)
+                    foreach (LT_Meeting_BO item in all_item)
                     {
                         if (item != null)
                         {
@@ -251,7 +248,7 @@ namespace ERP
 
             }
 
-            return alletem;
+            return all_item;
         }
 
         private async void Populate_ListView()
@@ -279,10 +276,10 @@ namespace ERP
             }
             else
             {
-                BO._eby = Convert.ToString(this._me._uid);
+                BO._eby = this._me._uid;
             }
-            BO._uid = Convert.ToString(this._me._uid);
-            BO._cc = Convert.ToString(this._me._cc);
+            BO._uid = this._me._uid;
+            BO._cc = this._me._cc;
             BO._ref_no = Convert.ToString(0);
             BO._op = "2";
 
@@ -314,8 +311,7 @@ namespace ERP
                                 }
                                 // No null check guards this; a null result throws here and the
                                 // catch below swallows it.
-                                bool flag4 = this._list_all.Count == 0;
-                                if (flag4)
+                                if (this._list_all.Count == 0)
                                 {
                                     Toast.MakeText(this, "No Record Found.", ToastLength.Long).Show();
                                 }
