@@ -207,10 +207,10 @@ namespace ERP
 
                 Android.App.AlertDialog.Builder mbuilder = new Android.App.AlertDialog.Builder(this);
                 View mview = LayoutInflater.Inflate(Resource.Layout.LT_Complain_YesNo_Dialog, null);
-                Button btn_yes = (Button)mview.FindViewById<Button>(Resource.Id.btn_yes);
-                Button btn_no = (Button)mview.FindViewById<Button>(Resource.Id.btn_no);
-                TextView txtv_title = (TextView)mview.FindViewById<TextView>(Resource.Id.txtv_title);
-                TextView txtv_message = (TextView)mview.FindViewById<TextView>(Resource.Id.txtv_message);
+                Button btn_yes = mview.FindViewById<Button>(Resource.Id.btn_yes);
+                Button btn_no = mview.FindViewById<Button>(Resource.Id.btn_no);
+                TextView txtv_title = mview.FindViewById<TextView>(Resource.Id.txtv_title);
+                TextView txtv_message = mview.FindViewById<TextView>(Resource.Id.txtv_message);
                 txtv_title.Text = "Info";
                 txtv_message.Text = "Do you want to save ?";
                 mbuilder.SetView(mview);
@@ -241,10 +241,10 @@ namespace ERP
             {                               
                 Android.App.AlertDialog.Builder mbuilder = new Android.App.AlertDialog.Builder(this);
                 View mview = LayoutInflater.Inflate(Resource.Layout.LT_Complain_YesNo_Dialog, null);
-                Button btn_yes = (Button)mview.FindViewById<Button>(Resource.Id.btn_yes);
-                Button btn_no = (Button)mview.FindViewById<Button>(Resource.Id.btn_no);
-                TextView txtv_title = (TextView)mview.FindViewById<TextView>(Resource.Id.txtv_title);
-                TextView txtv_message = (TextView)mview.FindViewById<TextView>(Resource.Id.txtv_message);
+                Button btn_yes = mview.FindViewById<Button>(Resource.Id.btn_yes);
+                Button btn_no = mview.FindViewById<Button>(Resource.Id.btn_no);
+                TextView txtv_title = mview.FindViewById<TextView>(Resource.Id.txtv_title);
+                TextView txtv_message = mview.FindViewById<TextView>(Resource.Id.txtv_message);
                 txtv_title.Text = "Delete Info";
                 txtv_message.Text = "Do you want to delete ?";
                 mbuilder.SetView(mview);
@@ -432,7 +432,7 @@ namespace ERP
             {
                 base.OnActivityResult(requestCode, resultCode, data);
                 // A resultCode of -1 is Result.Ok. A cancelled search leaves the form as it is.
-                if (requestCode == 1 && (int)resultCode == -1) // returning from search activity
+                if (requestCode == 1 && resultCode == Result.Ok) // returning from search activity
                 {
                     // This switches to the edit button set and clears the form before the chosen
                     // meeting is filled in.
@@ -444,7 +444,7 @@ namespace ERP
                     _mbo = Newtonsoft.Json.JsonConvert.DeserializeObject<BO.LT_Meeting_BO>(data.GetStringExtra("LT_Meeting_BO"));
                     Populate_Meeting_Info();
                 }
-                if (requestCode == 2 && (int)resultCode == -1) // returning from map activity
+                if (requestCode == 2 && resultCode == Result.Ok) // returning from map activity
                 {
                     et_gps_latitude.Text = data.GetStringExtra("lat");
                     et_gps_longitude.Text = data.GetStringExtra("lng");
