@@ -572,7 +572,7 @@ namespace ERP
                 et_email.Text = _mbo._email;
                 et_source.Text = _mbo._product_source;
 
-                #region "Set Cutomer Location"
+                #region "Set Customer Location"
                 try
                 {
                     // This assumes the location spinner items are in the same order as
@@ -595,7 +595,7 @@ namespace ERP
                 #endregion
 
 
-                #region "Set Cutomer Location"
+                #region "Set Customer Location"
                 try
                 {
                     for (int i = 0; i < list_cust_loc.Count; i++)
@@ -798,9 +798,9 @@ namespace ERP
                     memory.ToArray();
 
                     //-----compressed
-                    byte[] bitmapData1 = new MyCommon_BLL().ResizeImageAndroid(image, 300, 450);
+                    byte[] imageBytes = new MyCommon_BLL().ResizeImageAndroid(image, 300, 450);
 
-                    cbo._img_byte = bitmapData1;
+                    cbo._img_byte = imageBytes;
                 }
                 else if (Option != 3)
                 {
