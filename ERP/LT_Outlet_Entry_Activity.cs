@@ -465,8 +465,8 @@ namespace ERP
                     System.IO.MemoryStream myMemoryStream = new System.IO.MemoryStream();
                     bitmap.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 100, myMemoryStream);
                     var bitmapData = myMemoryStream.ToArray();
-                    byte[] ByteByffer = new MyCommon_BLL().ResizeImageAndroid(bitmap, 300, 450);
-                    cbo._img_byte = ByteByffer;
+                    byte[] imageBytes = new MyCommon_BLL().ResizeImageAndroid(bitmap, 300, 450);
+                    cbo._img_byte = imageBytes;
                 }
 
                 try
