@@ -45,7 +45,7 @@ namespace ERP
 
         public override View GetView(int position, View _view, ViewGroup parent)
         {
-            BO.LT_Agent_BO _collection_info = _lists[position];
+            BO.LT_Agent_BO _agent = _lists[position];
             // The inflater is fetched once, on the first row, and reused for every later row.
             if (inflater == null)
             {
@@ -59,21 +59,21 @@ namespace ERP
                 _view = inflater.Inflate(resource, parent, false);
             }
 
-            _view.FindViewById<TextView>(Resource.Id.tv_ref).Text = _collection_info._ref_no;
+            _view.FindViewById<TextView>(Resource.Id.tv_ref).Text = _agent._ref_no;
             // Serial numbers start at 1: position 0 shows "SN-1".
             _view.FindViewById<TextView>(Resource.Id.tv_serial).Text = "SN-" + (position + 1);
 
 
-            _view.FindViewById<TextView>(Resource.Id.tv_report_date).Text = "Date : " + _collection_info._date;
-            _view.FindViewById<TextView>(Resource.Id.tv_agent_name).Text = "Agent Name : " + _collection_info._agent_name;
-            _view.FindViewById<TextView>(Resource.Id.tv_shop_name).Text = "Shop Name : " + _collection_info._shop_name;
+            _view.FindViewById<TextView>(Resource.Id.tv_report_date).Text = "Date : " + _agent._date;
+            _view.FindViewById<TextView>(Resource.Id.tv_agent_name).Text = "Agent Name : " + _agent._agent_name;
+            _view.FindViewById<TextView>(Resource.Id.tv_shop_name).Text = "Shop Name : " + _agent._shop_name;
 
-            _view.FindViewById<TextView>(Resource.Id.tv_location).Text = "Location : " + _collection_info._lnm;
+            _view.FindViewById<TextView>(Resource.Id.tv_location).Text = "Location : " + _agent._lnm;
 
-            _view.FindViewById<TextView>(Resource.Id.tv_contact1).Text = "Contact Number 1 : " + _collection_info._contact1;
-            _view.FindViewById<TextView>(Resource.Id.tv_contact2).Text = "Contact Number 2 : " + _collection_info._contact2;
+            _view.FindViewById<TextView>(Resource.Id.tv_contact1).Text = "Contact Number 1 : " + _agent._contact1;
+            _view.FindViewById<TextView>(Resource.Id.tv_contact2).Text = "Contact Number 2 : " + _agent._contact2;
 
-            _view.FindViewById<TextView>(Resource.Id.tv_entry_by).Text = "Created By : " + _collection_info._eby;
+            _view.FindViewById<TextView>(Resource.Id.tv_entry_by).Text = "Created By : " + _agent._eby;
 
             return _view;
 
