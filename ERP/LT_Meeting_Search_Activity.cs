@@ -57,9 +57,8 @@ namespace ERP
 
             // Defaults to 1, so a caller that omits the extra gets the passed-in user's meetings.
             _option = Intent.GetIntExtra("option", 1);
-            string aStringExtra = Intent.GetStringExtra("LT_User_BO");
             // The caller must supply this extra; _user._id is read when option is 1.
-            _user = JsonConvert.DeserializeObject<LT_User_BO>(aStringExtra);
+            _user = JsonConvert.DeserializeObject<LT_User_BO>(Intent.GetStringExtra("LT_User_BO"));
             fr_date = Intent.GetStringExtra("fr_date");
             to_date = Intent.GetStringExtra("to_date");
 
