@@ -98,7 +98,7 @@ namespace ERP
         private void HandleEvents()
         {
             sv_Farmer.QueryTextChange += SearchView_QueryTextChange;
-            lv_Farmer.ItemClick += Lv_curr_user_ItemClick;
+            lv_Farmer.ItemClick += Lv_Farmer_ItemClick;
             btn_view.Click += Btn_view_Click;
             lv_Farmer.Scroll += KeepScrollingInfinitely;
         }
@@ -149,7 +149,7 @@ namespace ERP
 
                 // An empty query returns the full _list_Farmer, yet _is_searching stays false and
                 // paging reads from _list_Farmer, which has the same contents.
-                _list_Farmer_sv = FindInsideHadithsList(e.NewText);
+                _list_Farmer_sv = FindInsideList(e.NewText);
                 _current_page_value = 0;
 
                 _list_Farmer_current = new List<BO.LT_Farmer_BO>();
@@ -182,7 +182,7 @@ namespace ERP
             }
         }
 
-        private void Lv_curr_user_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
+        private void Lv_Farmer_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
             try
             {
@@ -212,7 +212,7 @@ namespace ERP
             catch { }
         }
 
-        private List<BO.LT_Farmer_BO> FindInsideHadithsList(string text)
+        private List<BO.LT_Farmer_BO> FindInsideList(string text)
         {
             List<BO.LT_Farmer_BO> matches = new List<BO.LT_Farmer_BO>();
             // matches is the master list itself, not a copy, so any null or empty query returns
