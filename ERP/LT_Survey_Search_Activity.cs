@@ -69,7 +69,7 @@ namespace ERP
         void HandleEvents()
         {
             btn_edit.Click += Btn_edit_Click;
-            lv_visit.ItemClick += Lv_curr_user_ItemClick;
+            lv_visit.ItemClick += Lv_visit_ItemClick;
             sv_customer.QueryTextChange += SearchView_QueryTextChange;
             tv_fr_date.Click += delegate
             {
@@ -147,7 +147,7 @@ namespace ERP
             }
         }
 
-        private void Lv_curr_user_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
+        private void Lv_visit_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
             try
             {
@@ -173,7 +173,7 @@ namespace ERP
             {
                 // The filtered list replaces the one used for taps, keeping list positions aligned
                 // with the rows shown.
-                _list_current = FindInsideHadithsList(e.NewText);
+                _list_current = FindInsideList(e.NewText);
 
                 // A null result keeps the previous adapter, and the count below then throws into
                 // the empty catch.
@@ -193,33 +193,33 @@ namespace ERP
             }
         }
 
-        List<BO.Survey_BO> FindInsideHadithsList(String text)
+        List<BO.Survey_BO> FindInsideList(String text)
         {
             List<BO.Survey_BO> llist = new List<BO.Survey_BO>();
             llist = _list_all;
             try
             {
-                List<BO.Survey_BO> lstBookMarkedHadiths = new List<BO.Survey_BO>();
+                List<BO.Survey_BO> filteredList = new List<BO.Survey_BO>();
                 // Null or empty search text returns the full list itself, not a filtered copy.
                 if (text != null && text.Length > 0)
                 {
-                    foreach (BO.Survey_BO currentHadith in llist)
+                    foreach (BO.Survey_BO item in llist)
                     {
-                        if (currentHadith != null)
+                        if (item != null)
                         {
                             // Lowercasing is repeated per record but yields the same text each
                             // time; matching is a case-insensitive substring test on the reference
                             // number only.
                             text = text.ToLower();
-                            if (currentHadith._ref_no.ToLower().Contains(text))
+                            if (item._ref_no.ToLower().Contains(text))
                             {
-                                lstBookMarkedHadiths.Add(currentHadith);
+                                filteredList.Add(item);
 
                             }
                         }
                     }
 
-                    return lstBookMarkedHadiths;
+                    return filteredList;
                 }
             }
             catch
