@@ -55,7 +55,7 @@ namespace ERP
         private void HandleEvents()
         {
             sv_customer.QueryTextChange += SearchView_QueryTextChange;
-            lv_customer.ItemClick += Lv_curr_user_ItemClick;
+            lv_customer.ItemClick += Lv_customer_ItemClick;
         }
 
         private void Initial_View()
@@ -71,7 +71,7 @@ namespace ERP
             {
                 // The list is filtered again on every keystroke; an empty query returns the full
                 // list.
-                _list_customer_cp_current = FindInsideHadithsList(e.NewText);
+                _list_customer_cp_current = FindInsideList(e.NewText);
                 if (_list_customer_cp_current != null)
                 {
                     // If the filter gives null, the last adapter stays in place, but Count on the
@@ -87,18 +87,18 @@ namespace ERP
             }
         }
 
-        private void Lv_curr_user_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
+        private void Lv_customer_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
             BO.LT_Customer_CP_BO _cbo = new BO.LT_Customer_CP_BO();
             // The position indexes the filtered list, because that is the list bound to the
             // adapter.
             _cbo = _list_customer_cp_current[e.Position];
 
-            Intent ad = new Intent(this, typeof(LT_Customer_Entry_Activity));
-            ad.PutExtra("LT_Customer_CP_BO", JsonConvert.SerializeObject(_cbo));
+            Intent intent = new Intent(this, typeof(LT_Customer_Entry_Activity));
+            intent.PutExtra("LT_Customer_CP_BO", JsonConvert.SerializeObject(_cbo));
             // "option" is set to 3 for the screen that receives the result.
-            ad.PutExtra("option", 3);
-            SetResult(Result.Ok, ad);
+            intent.PutExtra("option", 3);
+            SetResult(Result.Ok, intent);
             Finish();
         }
         #endregion
@@ -110,7 +110,7 @@ namespace ERP
         /// Matches the text, ignoring case, against the name and mobile joined by a space; "017"
         /// matches a mobile that contains "017".
         /// </summary>
-        private List<BO.LT_Customer_CP_BO> FindInsideHadithsList(String text)
+        private List<BO.LT_Customer_CP_BO> FindInsideList(String text)
         {
             List<BO.LT_Customer_CP_BO> cbol = new List<BO.LT_Customer_CP_BO>();
 
