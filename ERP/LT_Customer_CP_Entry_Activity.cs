@@ -120,16 +120,16 @@ namespace ERP
                 }
                 AlertDialog.Builder confirm_update_dialog = new AlertDialog.Builder(this);
 
-                View view7 = LayoutInflater.Inflate(Resource.Layout.MyCustom_YesNo_Form, null);
+                View dialogView = LayoutInflater.Inflate(Resource.Layout.MyCustom_YesNo_Form, null);
 
-                Button btn_yes = view7.FindViewById<Button>(Resource.Id.button1);
-                Button btn_no = view7.FindViewById<Button>(Resource.Id.button2);
-                TextView tv_msg_header = view7.FindViewById<TextView>(Resource.Id.textView1);
-                TextView tv_msg_body = view7.FindViewById<TextView>(Resource.Id.textView2);
+                Button btn_yes = dialogView.FindViewById<Button>(Resource.Id.button1);
+                Button btn_no = dialogView.FindViewById<Button>(Resource.Id.button2);
+                TextView tv_msg_header = dialogView.FindViewById<TextView>(Resource.Id.textView1);
+                TextView tv_msg_body = dialogView.FindViewById<TextView>(Resource.Id.textView2);
 
                 tv_msg_header.Text = "Info";
                 tv_msg_body.Text = "Do you want to save ?";
-                confirm_update_dialog.SetView(view7);
+                confirm_update_dialog.SetView(dialogView);
                 AlertDialog ad = confirm_update_dialog.Create();
                 ad.Show();
 
@@ -166,16 +166,16 @@ namespace ERP
                 }
                 AlertDialog.Builder confirm_update_dialog = new AlertDialog.Builder(this);
 
-                View view7 = LayoutInflater.Inflate(Resource.Layout.MyCustom_YesNo_Form, null);
+                View dialogView = LayoutInflater.Inflate(Resource.Layout.MyCustom_YesNo_Form, null);
 
-                Button btn_yes = view7.FindViewById<Button>(Resource.Id.button1);
-                Button btn_no = view7.FindViewById<Button>(Resource.Id.button2);
-                TextView tv_msg_header = view7.FindViewById<TextView>(Resource.Id.textView1);
-                TextView tv_msg_body = view7.FindViewById<TextView>(Resource.Id.textView2);
+                Button btn_yes = dialogView.FindViewById<Button>(Resource.Id.button1);
+                Button btn_no = dialogView.FindViewById<Button>(Resource.Id.button2);
+                TextView tv_msg_header = dialogView.FindViewById<TextView>(Resource.Id.textView1);
+                TextView tv_msg_body = dialogView.FindViewById<TextView>(Resource.Id.textView2);
 
                 tv_msg_header.Text = "Delete Info";
                 tv_msg_body.Text = "Do you want to delete ?";
-                confirm_update_dialog.SetView(view7);
+                confirm_update_dialog.SetView(dialogView);
                 AlertDialog ad = confirm_update_dialog.Create();
                 ad.Show();
 
