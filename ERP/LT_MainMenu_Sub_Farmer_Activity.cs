@@ -18,7 +18,7 @@ namespace ERP
     [Activity(Label = " ", ConfigurationChanges = ConfigChanges.KeyboardHidden | ConfigChanges.Orientation)]
     public class LT_MainMenu_Sub_Farmer_Activity : Activity
     {
-        CardView cv_farmer_entry, cv_farmer_view, cv_visit_entry, cv_visit_report,cv_farmer_repot;
+        CardView cv_farmer_entry, cv_farmer_view, cv_visit_entry, cv_visit_report,cv_farmer_report;
         protected override void OnCreate(Bundle savedInstanceState)
         {
             // ActionBar is read before base.OnCreate, unlike the entry screen.
@@ -38,7 +38,7 @@ namespace ERP
             cv_farmer_view = FindViewById<CardView>(Resource.Id.cv_farmer_view);
             cv_visit_entry = FindViewById<CardView>(Resource.Id.cv_visit_entry);
             cv_visit_report = FindViewById<CardView>(Resource.Id.cv_visit_report);
-            cv_farmer_repot = FindViewById<CardView>(Resource.Id.cv_farmer_report);
+            cv_farmer_report = FindViewById<CardView>(Resource.Id.cv_farmer_report);
             
         }
         private void HandleEvents()
@@ -47,7 +47,7 @@ namespace ERP
             cv_farmer_view.Click += cv_farmer_view_Click;
             cv_visit_entry.Click += cv_visit_entry_Click;
             cv_visit_report.Click += CV_Visit_Report_Click;
-            cv_farmer_repot.Click += cv_farmer_report_Click;
+            cv_farmer_report.Click += cv_farmer_report_Click;
         }
 
         private void Cv_help_Click(object sender, EventArgs e)
