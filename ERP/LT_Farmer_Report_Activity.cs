@@ -58,7 +58,7 @@ namespace ERP
 
         private void HandleEvents()
         {
-            btn_attendance_report.Click += Btn_user_report_Click;
+            btn_attendance_report.Click += Btn_attendance_report_Click;
         }
 
         private void Initial_View()
@@ -78,7 +78,7 @@ namespace ERP
             catch { }
         }
 
-        private void Btn_user_report_Click(object sender, EventArgs e)
+        private void Btn_attendance_report_Click(object sender, EventArgs e)
         {
             var json_req = new BO.LT_Report_BO();
             var json_res = new BO.Report_BO();
