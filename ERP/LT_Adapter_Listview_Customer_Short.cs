@@ -34,15 +34,15 @@ namespace ERP
 
         public override View GetView(int position, View _view, ViewGroup parent)
         {
-            BO.LT_Customer_View_BO lst = _lists[position];
+            BO.LT_Customer_View_BO _customer = _lists[position];
             if (_view == null)
             {
                 _view = c.LayoutInflater.Inflate(resource, parent, false);
             }
 
-            _view.FindViewById<TextView>(Resource.Id.tv_customer_name).Text = lst._cid + " - " + lst._cnm;
-            _view.FindViewById<TextView>(Resource.Id.tv_customer_address).Text = "Address : " + lst._cad;
-            _view.FindViewById<TextView>(Resource.Id.tv_customer_location).Text = "Location : " + lst._lnm;
+            _view.FindViewById<TextView>(Resource.Id.tv_customer_name).Text = _customer._cid + " - " + _customer._cnm;
+            _view.FindViewById<TextView>(Resource.Id.tv_customer_address).Text = "Address : " + _customer._cad;
+            _view.FindViewById<TextView>(Resource.Id.tv_customer_location).Text = "Location : " + _customer._lnm;
 
             return _view;
         }
