@@ -74,17 +74,17 @@ namespace ERP
             // here.
             h = (ViewHolder)_view.GetTag(Resource.Id.tv_report_date);
 
-            BO.Survey_BO _report = _lists[position];
+            BO.Survey_BO _survey = _lists[position];
 
-            h.tv_date.Text = _report._date;
+            h.tv_date.Text = _survey._date;
             h.tv_serial.Text = (position + 1).ToString();
 
-            h.tv_SASSO_Chicken_YESNO.Text = "1) Umeshawahi kusikia kuhusu kuku aina ya sasso? : " + _report._SASSO_Chicken_YESNO_Name;
-            h.tv_Poultry_Training_YESNO.Text = "2) Je unafahamu kuhusu kituo cha mafunzo ya ufugaji wa kuku cha Valvotra? : " + _report._Poultry_Training_YESNO_Name;
-            h.tv_Keep_Poultry_YESNO.Text = "3) Je unajishughulisha na ufugaji wa kuku? : " + _report._Keep_Poultry_YESNO_Name;
-            h.tv_poultry_type.Text = "4) Kama ni ndio, ni aina gani ya kuku? : " + _report._Poultry_Type_Name;
-            h.tv_poultry_impact.Text = "5) Kama ni ndio, imekuletea mabadiliko ya aina yeyote? : " + _report._Poultry_Impact_Name;
-            h.tv_entry_by.Text = "Survey By : " + _report._unm;
+            h.tv_SASSO_Chicken_YESNO.Text = "1) Umeshawahi kusikia kuhusu kuku aina ya sasso? : " + _survey._SASSO_Chicken_YESNO_Name;
+            h.tv_Poultry_Training_YESNO.Text = "2) Je unafahamu kuhusu kituo cha mafunzo ya ufugaji wa kuku cha Valvotra? : " + _survey._Poultry_Training_YESNO_Name;
+            h.tv_Keep_Poultry_YESNO.Text = "3) Je unajishughulisha na ufugaji wa kuku? : " + _survey._Keep_Poultry_YESNO_Name;
+            h.tv_poultry_type.Text = "4) Kama ni ndio, ni aina gani ya kuku? : " + _survey._Poultry_Type_Name;
+            h.tv_poultry_impact.Text = "5) Kama ni ndio, imekuletea mabadiliko ya aina yeyote? : " + _survey._Poultry_Impact_Name;
+            h.tv_entry_by.Text = "Survey By : " + _survey._unm;
             // Questions 4 and 5 are hidden first and shown again only for a "1" answer to question
             // 3; because rows are recycled, skipping this reset would leave them showing on rows
             // answering otherwise.
@@ -93,7 +93,7 @@ namespace ERP
 
             // Compared as a string, so a value with extra spaces or a different case does not
             // match and both questions stay hidden.
-            if (_report._Keep_Poultry_YESNO_ID == "1")
+            if (_survey._Keep_Poultry_YESNO_ID == "1")
             {
                 h.tv_poultry_type.Visibility = ViewStates.Visible;
                 h.tv_poultry_impact.Visibility = ViewStates.Visible;
