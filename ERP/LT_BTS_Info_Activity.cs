@@ -29,15 +29,15 @@ namespace ERP
         private List<BTS_Basic_BO> _list_sv = new List<BTS_Basic_BO>();
 
         Spinner spinner_user;
-        SearchView sv_user;
-        ListView lv_user;
+        SearchView sv_bts;
+        ListView lv_bts;
 
         LT_Adapter_BTS_Short adapter_listview;
         Button btn_edit;
 
         List<Master_BO> list_district;
         Spinner spinner_district;
-        TextView tv_company;
+        TextView tv_total;
         TextView tv_district;
         LinearLayout layout_button_menu;
 
@@ -78,12 +78,12 @@ namespace ERP
 
                 new MyCommon_BLL().Set_Login_User_Image(FindViewById<ImageView>(Resource.Id.lt_home_top_picture));
 
-                lv_user = FindViewById<ListView>(Resource.Id.lt_user_info_ListView_user);
+                lv_bts = FindViewById<ListView>(Resource.Id.lt_user_info_ListView_user);
                 
-                tv_company = FindViewById<TextView>(Resource.Id.lt_bts_info_TextView_total_record);
+                tv_total = FindViewById<TextView>(Resource.Id.lt_bts_info_TextView_total_record);
                 tv_district = FindViewById<TextView>(Resource.Id.lt_bts_info_lbl_pole_id);
-                sv_user = FindViewById<SearchView>(Resource.Id.lt_bts_info_SearchView_SearchInside);
-                sv_user.SetQueryHint("Search By BTS ID");
+                sv_bts = FindViewById<SearchView>(Resource.Id.lt_bts_info_SearchView_SearchInside);
+                sv_bts.SetQueryHint("Search By BTS ID");
 
                 layout_button_menu = FindViewById<LinearLayout>(Resource.Id.lt_work_schedule_LinearLayout_button_menu);
 
@@ -137,9 +137,9 @@ namespace ERP
             try
             {
                 btn_edit.Click += Btn_view_Click;
-                sv_user.QueryTextChange += SearchView_QueryTextChange;
-                lv_user.Scroll += KeepScrollingInfinitely;
-                lv_user.ItemClick += listView_ItemClick;
+                sv_bts.QueryTextChange += SearchView_QueryTextChange;
+                lv_bts.Scroll += KeepScrollingInfinitely;
+                lv_bts.ItemClick += listView_ItemClick;
             }
             catch (Exception ex)
             {
@@ -167,7 +167,7 @@ namespace ERP
                             _is_busy = true;
                             this.Load_ListView_MoreItems(_items_per_page);
                             adapter_listview.NotifyDataSetChanged();
-                            lv_user.InvalidateViews();
+                            lv_bts.InvalidateViews();
                         }
                     }
                 }
@@ -242,7 +242,7 @@ namespace ERP
 
                 // With empty text the whole _list_all is returned, so clearing the search shows
                 // every site again.
-                _list_sv = FindInsideHadithsList(e.NewText.Trim());
+                _list_sv = FindInsideList(e.NewText.Trim());
 
                 // The paging offset and current list are reset before filling, so results from an
                 // earlier query are not kept.
@@ -262,14 +262,14 @@ namespace ERP
                 // A new adapter is created because _list_current was replaced by a new list
                 // object, and the old adapter still holds the old one.
                 adapter_listview = new LT_Adapter_BTS_Short(this, Resource.Layout.LT_BTS_Info_Row, _list_current,1);
-                lv_user.Adapter = adapter_listview;
+                lv_bts.Adapter = adapter_listview;
 
-                tv_company.Text = "Total : " + _list_sv.Count;
+                tv_total.Text = "Total : " + _list_sv.Count;
 
                 // The height argument is the screen height in density-independent units. For
                 // example, 1920 pixels at density 3.0 gives 640.
-                new MyCommon_BLL().setListViewHeightBasedOnChildren(lv_user, (int)((this.Resources.DisplayMetrics.HeightPixels) / this.Resources.DisplayMetrics.Density));
-                lv_user.NestedScrollingEnabled = true;
+                new MyCommon_BLL().setListViewHeightBasedOnChildren(lv_bts, (int)((this.Resources.DisplayMetrics.HeightPixels) / this.Resources.DisplayMetrics.Density));
+                lv_bts.NestedScrollingEnabled = true;
             }
             catch (Exception ex)
             {
@@ -308,7 +308,7 @@ namespace ERP
                                 this.Load_ListView_MoreItems(_items_per_page);
 
                                 adapter_listview = new LT_Adapter_BTS_Short(this, Resource.Layout.LT_BTS_Info_Row, _list_current,1);
-                                lv_user.Adapter = adapter_listview;
+                                lv_bts.Adapter = adapter_listview;
                             }
                             if (_list_current.Count == 0)
                             {
@@ -317,10 +317,10 @@ namespace ERP
 
                             // The total comes from _list_all even if a search filter was active
                             // before the result came back.
-                            tv_company.Text = "Total : " + _list_all.Count.ToString();
+                            tv_total.Text = "Total : " + _list_all.Count.ToString();
 
-                            new MyCommon_BLL().setListViewHeightBasedOnChildren(lv_user, (int)((this.Resources.DisplayMetrics.HeightPixels) / this.Resources.DisplayMetrics.Density));
-                            lv_user.NestedScrollingEnabled = true;
+                            new MyCommon_BLL().setListViewHeightBasedOnChildren(lv_bts, (int)((this.Resources.DisplayMetrics.HeightPixels) / this.Resources.DisplayMetrics.Density));
+                            lv_bts.NestedScrollingEnabled = true;
                         }
                     }
                     catch (Exception ex)
@@ -388,7 +388,7 @@ namespace ERP
             }
         }
 
-        private List<BTS_Basic_BO> FindInsideHadithsList(string text)
+        private List<BTS_Basic_BO> FindInsideList(string text)
         {
             List<BTS_Basic_BO> list = new List<BTS_Basic_BO>();
             try
@@ -396,7 +396,7 @@ namespace ERP
                  // This is the same list object as _list_all, not a copy. The empty-text path
                  // returns that shared list.
                  list = _list_all;
-                 List<BTS_Basic_BO> weird_List = new List<BTS_Basic_BO>();
+                 List<BTS_Basic_BO> filteredList = new List<BTS_Basic_BO>();
 
                     // Case-insensitive substring match on _bid. Null entries are skipped.
                     if (text != null && text.Length > 0)
@@ -408,11 +408,11 @@ namespace ERP
                                 text = text.ToLower();
                                 if (item._bid.ToLower().Contains(text))
                                 {
-                                    weird_List.Add(item);
+                                    filteredList.Add(item);
                                 }
                             }
                         }
-                        return weird_List;
+                        return filteredList;
                     }
             }
             catch
@@ -485,7 +485,7 @@ namespace ERP
                                         this.Load_ListView_MoreItems(_items_per_page);
 
                                         adapter_listview = new LT_Adapter_BTS_Short(this, Resource.Layout.LT_BTS_Info_Row, _list_current, 1);
-                                        lv_user.Adapter = adapter_listview;
+                                        lv_bts.Adapter = adapter_listview;
                                     }
                                     if (_list_current.Count == 0)
                                     {
@@ -494,10 +494,10 @@ namespace ERP
 
                                     // If the service returned null, this line throws and the inner
                                     // catch skips the height and scroll setup.
-                                    tv_company.Text = "Total : " + _list_all.Count.ToString();
+                                    tv_total.Text = "Total : " + _list_all.Count.ToString();
 
-                                    new MyCommon_BLL().setListViewHeightBasedOnChildren(lv_user, (int)((this.Resources.DisplayMetrics.HeightPixels) / this.Resources.DisplayMetrics.Density));
-                                    lv_user.NestedScrollingEnabled = true;
+                                    new MyCommon_BLL().setListViewHeightBasedOnChildren(lv_bts, (int)((this.Resources.DisplayMetrics.HeightPixels) / this.Resources.DisplayMetrics.Density));
+                                    lv_bts.NestedScrollingEnabled = true;
                                 }
                                 catch (Exception ex)
                                 {
@@ -505,7 +505,7 @@ namespace ERP
                                 }
                                 try
                                 {
-                                    lv_user.RequestFocus();
+                                    lv_bts.RequestFocus();
                                 }
                                 catch (Exception ex)
                                 {
