@@ -24,7 +24,7 @@ namespace ERP
         ///For Map
         MapFragment mapFragment;
         GoogleMap _myMap;
-        LatLng _loc_galvevio;
+        LatLng _loc_bts;
 
         ///for view
         LinearLayout layout_top;
@@ -53,7 +53,7 @@ namespace ERP
 
             FindViews();
             HandleEvents();
-            // Must run after FindViews, because Populate_Customer_Info writes straight into the
+            // Must run after FindViews, because Populate_BTS_Info writes straight into the
             // text views that FindViews looks up.
             Initial_View();
 
@@ -97,13 +97,13 @@ namespace ERP
         private void HandleEvents()
         {
             btn_full_screen.Click += Btn_full_screen_Click;
-            btn_map_change.Click += Btn_location_view_change_Click;
+            btn_map_change.Click += Btn_map_change_Click;
         }
         private void Initial_View()
         {
             try
             {
-                Populate_Customer_Info();
+                Populate_BTS_Info();
                 IsInitial = false;
             }
             catch (Exception) { }
@@ -111,7 +111,7 @@ namespace ERP
 
         ///Buttons events
         ///
-        private void Btn_location_view_change_Click(object sender, EventArgs e)
+        private void Btn_map_change_Click(object sender, EventArgs e)
         {
             try
             {
@@ -169,12 +169,12 @@ namespace ERP
 
         #endregion
 
-        #region[Customer Information Populate]
+        #region[BTS Information Populate]
         /// <summary>
         /// Each label is prefixed text plus the raw field; a null field shows as just the prefix,
         /// because string concatenation turns null into an empty string.
         /// </summary>
-        private void Populate_Customer_Info()
+        private void Populate_BTS_Info()
         {
             tv_bts_id.Text = "ID : " + _cbo._bid;
             tv_dist.Text = "District : " + _cbo._ds;
@@ -254,7 +254,7 @@ namespace ERP
             {
                 // Coordinates are parsed with the invariant culture so "23.81" reads the same on
                 // devices whose locale uses a comma decimal separator.
-                _loc_galvevio = new LatLng(double.Parse(_cbo._lat, System.Globalization.CultureInfo.InvariantCulture), double.Parse(_cbo._lng, System.Globalization.CultureInfo.InvariantCulture));
+                _loc_bts = new LatLng(double.Parse(_cbo._lat, System.Globalization.CultureInfo.InvariantCulture), double.Parse(_cbo._lng, System.Globalization.CultureInfo.InvariantCulture));
                 ////Add Marker
                 //////////////Clear Map ///@
                 if (_myMap != null)
@@ -263,7 +263,7 @@ namespace ERP
                     // exactly one marker.
                     _myMap.Clear();
                     MarkerOptions marker = new MarkerOptions();
-                    marker.SetPosition(_loc_galvevio);
+                    marker.SetPosition(_loc_bts);
                     marker.SetTitle(_cbo._bid);
                     marker.SetIcon(BitmapDescriptorFactory.FromResource(Resource.Drawable.Mobile_Tower));
                     _myMap.AddMarker(marker);
@@ -271,7 +271,7 @@ namespace ERP
                 // Zoom 15 is roughly street level, close enough to see the tower's surroundings.
                 int _Zoom = 15;
 
-                var cameraPosition = CameraUpdateFactory.NewLatLngZoom(_loc_galvevio, _Zoom);
+                var cameraPosition = CameraUpdateFactory.NewLatLngZoom(_loc_bts, _Zoom);
                 // MoveCamera jumps to the spot at once and AnimateCamera to the same position then
                 // does nothing visible; both need _myMap, so a null map ends in the catch.
                 _myMap.MoveCamera(cameraPosition);
