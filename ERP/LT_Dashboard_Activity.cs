@@ -220,7 +220,7 @@ namespace ERP
         #endregion
 
         #region [Others]
-        private void fw()
+        private void Show_Counts()
         {
             try
             {
