@@ -130,7 +130,7 @@ namespace ERP
 
                 // The list reloads only when the detail screen reports success, so leaving it
                 // without a change causes no network call.
-                if (requestCode == 1 && (int)resultCode == unchecked((int)Result.Ok))
+                if (requestCode == 1 && resultCode == Result.Ok)
                 {
                     Populate_ListView();
                 }
