@@ -66,7 +66,7 @@ namespace ERP
 
         private void HandleEvents()
         {
-            btn_view.Click += btn_get_location_OnClick;
+            btn_view.Click += Btn_view_Click;
             lv_service.ItemClick += Lv_service_ItemClick;
             tv_fr_date.Click += delegate { ShowDatePickerDialog(tv_fr_date, 1); };
             tv_to_date.Click += delegate { ShowDatePickerDialog(tv_to_date, 2); };
@@ -135,7 +135,7 @@ namespace ERP
 
         }
 
-        private async void btn_get_location_OnClick(object sender, EventArgs eventArgs)
+        private async void Btn_view_Click(object sender, EventArgs eventArgs)
         {
             await Populate_ListView();
         }
