@@ -78,23 +78,23 @@ namespace ERP
 
             h = (ViewHolder)_view.GetTag(Resource.Id.tv_ref);
 
-            BO.LT_Farmer_Visit_BO _report = _lists[position];
+            BO.LT_Farmer_Visit_BO _visit = _lists[position];
 
-            h.tv_ref.Text = _report._ref;
+            h.tv_ref.Text = _visit._ref;
             h.tv_serial.Text = (position + 1).ToString();
 
-            h.tv_Farmer_name.Text = "Farmer : " + _report._cnm;
-            h.tv_Farmer_address.Text = "Address : " + _report._cad;
+            h.tv_Farmer_name.Text = "Farmer : " + _visit._cnm;
+            h.tv_Farmer_address.Text = "Address : " + _visit._cad;
 
-            h.tv_visit_date.Text = "Date : " + _report._vdt;
-            h.tv_visit_desc.Text = "Purpose : " + _report._purpose;
-            h.tv_visit_fed.Text = "Feedback : " + _report._fedback;
-            h.tv_distance.Text = "Distance : " + _report._dist;
-            h.tv_visit_by.Text = "Visited By : " + _report._eby;
-            h.tv_Farmer_mobile.Text = "Mobile : " + _report._cmo;
-            h.tv_entry_time.Text = "Entry Time : " + _report._endt;
+            h.tv_visit_date.Text = "Date : " + _visit._vdt;
+            h.tv_visit_desc.Text = "Purpose : " + _visit._purpose;
+            h.tv_visit_fed.Text = "Feedback : " + _visit._fedback;
+            h.tv_distance.Text = "Distance : " + _visit._dist;
+            h.tv_visit_by.Text = "Visited By : " + _visit._eby;
+            h.tv_Farmer_mobile.Text = "Mobile : " + _visit._cmo;
+            h.tv_entry_time.Text = "Entry Time : " + _visit._endt;
 
-            h.tv_feed_type.Text = "Feed Type : " + _report._feed_type_nm;
+            h.tv_feed_type.Text = "Feed Type : " + _visit._feed_type_nm;
 
             // When Option is 2 the serial number is hidden. Nothing here sets it back to visible,
             // so rows only show it when Option is not 2.
@@ -129,15 +129,15 @@ namespace ERP
 
             try
             {
-                BO.LT_Farmer_Visit_BO _collection = new BO.LT_Farmer_Visit_BO();
+                BO.LT_Farmer_Visit_BO _visit = new BO.LT_Farmer_Visit_BO();
                 // The new object made above is discarded; the visit sent is the one already in the
                 // list at that position.
-                _collection = this._lists[position];
+                _visit = this._lists[position];
 
                 Intent intent = new Intent(this.c, typeof(LT_Farmer_Visit_Activity));
                 // The visit is passed as JSON text, so the detail screen gets a copy and changes
                 // there do not reach this list.
-                intent.PutExtra("LT_Farmer_Visit_BO", JsonConvert.SerializeObject(_collection));
+                intent.PutExtra("LT_Farmer_Visit_BO", JsonConvert.SerializeObject(_visit));
                 // The detail screen is opened with option 10.
                 intent.PutExtra("option", 10);
                 this.c.StartActivity(intent);
@@ -154,24 +154,24 @@ namespace ERP
 
             try
             {
-                BO.LT_Farmer_Visit_BO _report = new BO.LT_Farmer_Visit_BO();
-                _report = this._lists[position];
+                BO.LT_Farmer_Visit_BO _visit = new BO.LT_Farmer_Visit_BO();
+                _visit = this._lists[position];
 
                 // A user object is built from the visit, carrying the farmer name and the visit's
                 // _uid, for the map screen to use.
                 BO.LT_User_BO user = new BO.LT_User_BO();
-                user._nm = _report._cnm;
-                user._id = _report._uid;
+                user._nm = _visit._cnm;
+                user._id = _visit._uid;
 
                 Intent intent = new Intent(this.c, typeof(LT_Customer_Visit_Location_View_Activity));
 
                 intent.PutExtra("LT_User_BO", JsonConvert.SerializeObject(user));
                 // The farmer's stored location goes in as clat and clng, and the place of the
                 // visit as vlat and vlng, so the map can compare the two.
-                intent.PutExtra("clat", _report._lat);
-                intent.PutExtra("clng", _report._lng);
-                intent.PutExtra("vlat", _report._vlat);
-                intent.PutExtra("vlng", _report._vlng);
+                intent.PutExtra("clat", _visit._lat);
+                intent.PutExtra("clng", _visit._lng);
+                intent.PutExtra("vlat", _visit._vlat);
+                intent.PutExtra("vlng", _visit._vlng);
 
                 this.c.StartActivity(intent);
             }
