@@ -64,7 +64,7 @@ namespace ERP
                     tv_avg_days = _view.FindViewById<TextView>(Resource.Id.tv_avg_days),
                     tv_avg_weight = _view.FindViewById<TextView>(Resource.Id.tv_avg_weight),
                     tv_egg_coll = _view.FindViewById<TextView>(Resource.Id.tv_egg_coll),
-                    tv_mortarity7 = _view.FindViewById<TextView>(Resource.Id.tv_mortality_7),
+                    tv_mortality_7 = _view.FindViewById<TextView>(Resource.Id.tv_mortality_7),
                     tv_total_mortality = _view.FindViewById<TextView>(Resource.Id.tv_total_mor)
 
                 };
@@ -74,29 +74,29 @@ namespace ERP
                 _view.SetTag(Resource.Id.tv_category, _holder);
             }
             _holder = (ViewHolder)_view.GetTag(Resource.Id.tv_category);
-            BO.LT_Visit_Inside_BO lst = _lists[position];
+            BO.LT_Visit_Inside_BO item = _lists[position];
 
 
             // Every holder field is assigned on every call, so recycled rows never keep values
             // from an earlier flock.
-            _holder.tv_category.Text = lst._cat_name;
+            _holder.tv_category.Text = item._cat_name;
             _holder.tv_sn.Text = "SN-" + (position + 1).ToString();
-            _holder.tv_type.Text = lst._type_name;
-            _holder.tv_flock.Text = lst._flock_name;
-            _holder.tv_placement_size.Text = lst._placement_size;
-            _holder.tv_current_fs.Text = lst._curr_fs;
-            _holder.tv_avg_days.Text = lst._avg_days;
-            _holder.tv_avg_weight.Text = lst._avg_wt;
-            _holder.tv_egg_coll.Text = lst._egg_coll;
-            _holder.tv_mortarity7.Text = lst._mor7;
-            _holder.tv_total_mortality.Text = lst._total_mor;
+            _holder.tv_type.Text = item._type_name;
+            _holder.tv_flock.Text = item._flock_name;
+            _holder.tv_placement_size.Text = item._placement_size;
+            _holder.tv_current_fs.Text = item._curr_fs;
+            _holder.tv_avg_days.Text = item._avg_days;
+            _holder.tv_avg_weight.Text = item._avg_wt;
+            _holder.tv_egg_coll.Text = item._egg_coll;
+            _holder.tv_mortality_7.Text = item._mor7;
+            _holder.tv_total_mortality.Text = item._total_mor;
 
             return _view;
         }
 
         class ViewHolder : Java.Lang.Object
         {
-            public TextView tv_category, tv_sn, tv_type, tv_flock, tv_placement_size, tv_current_fs, tv_avg_days, tv_avg_weight, tv_egg_coll, tv_mortarity7, tv_total_mortality;
+            public TextView tv_category, tv_sn, tv_type, tv_flock, tv_placement_size, tv_current_fs, tv_avg_days, tv_avg_weight, tv_egg_coll, tv_mortality_7, tv_total_mortality;
 
         }
 
@@ -165,19 +165,19 @@ namespace ERP
                 _view.SetTag(Resource.Id.tv_ref_no, _holder);
             }
             _holder = (ViewHolder)_view.GetTag(Resource.Id.tv_ref_no);
-            BO.LT_SHF_Visit_BO lst = _lists[position];
-            _holder.tv_ref.Text = lst._ref;
+            BO.LT_SHF_Visit_BO visit = _lists[position];
+            _holder.tv_ref.Text = visit._ref;
             // This serial has no "SN-" prefix, so position 0 shows just "1".
             _holder.tv_serial.Text = (position + 1).ToString();
-            _holder.tv_customer_name.Text = "Customer : " + lst._cnm;
+            _holder.tv_customer_name.Text = "Customer : " + visit._cnm;
             
-            _holder.tv_customer_address.Text = "Address : " + lst._cad;
-            _holder.tv_visit_date.Text = "Date : " + lst._endt;
+            _holder.tv_customer_address.Text = "Address : " + visit._cad;
+            _holder.tv_visit_date.Text = "Date : " + visit._endt;
             // The description and feedback fields are always hidden in this list.
             _holder.tv_visit_desc.Visibility = ViewStates.Gone;
             _holder.tv_visit_fed.Visibility = ViewStates.Gone;
-            _holder.tv_distance.Text = "Distance : " + lst._dist;
-            _holder.tv_visit_by.Text = "Visited By : " + lst._eby;
+            _holder.tv_distance.Text = "Distance : " + visit._dist;
+            _holder.tv_visit_by.Text = "Visited By : " + visit._eby;
 
             // With Option 2 the serial is hidden. No branch here makes it visible again.
             if(Option == 2)
@@ -209,13 +209,13 @@ namespace ERP
             // screen opens.
             try
             {
-                BO.LT_SHF_Visit_BO lt = new BO.LT_SHF_Visit_BO();
-                lt = _lists[pos];
+                BO.LT_SHF_Visit_BO visit = new BO.LT_SHF_Visit_BO();
+                visit = _lists[pos];
 
                 Intent intent = new Intent(c, typeof(LT_Small_Holder_Farmer_Visit_Activity));
                 // The visit travels as JSON under "LT_Visit_BO". The receiving activity must
                 // deserialize it to the same type.
-                intent.PutExtra("LT_Visit_BO", Newtonsoft.Json.JsonConvert.SerializeObject(lt));
+                intent.PutExtra("LT_Visit_BO", Newtonsoft.Json.JsonConvert.SerializeObject(visit));
                 // Option 10 is passed to the visit activity along with the record.
                 intent.PutExtra("option", 10);
                 c.StartActivity(intent);
@@ -234,23 +234,23 @@ namespace ERP
 
             try
             {
-                BO.LT_SHF_Visit_BO lt = new BO.LT_SHF_Visit_BO();
-                lt = _lists[pos];
+                BO.LT_SHF_Visit_BO visit = new BO.LT_SHF_Visit_BO();
+                visit = _lists[pos];
 
                 // This user object only carries the customer name and the visit's _uid to the map
                 // screen.
                 BO.LT_User_BO user = new BO.LT_User_BO();
-                user._nm = lt._cnm;
-                user._id = lt._uid;
+                user._nm = visit._cnm;
+                user._id = visit._uid;
 
                 Intent intent = new Intent(c, typeof(LT_Customer_Visit_Location_View_Activity));
                 intent.PutExtra("LT_User_BO", Newtonsoft.Json.JsonConvert.SerializeObject(user));
                 // The customer coordinates and the visit coordinates are passed as two separate
                 // pairs, clat/clng and vlat/vlng.
-                intent.PutExtra("clat", lt._lat);
-                intent.PutExtra("clng", lt._lng);
-                intent.PutExtra("vlat", lt._vlat);
-                intent.PutExtra("vlng", lt._vlng);
+                intent.PutExtra("clat", visit._lat);
+                intent.PutExtra("clng", visit._lng);
+                intent.PutExtra("vlat", visit._vlat);
+                intent.PutExtra("vlng", visit._vlng);
                 c.StartActivity(intent);
             }
             catch (Exception er)
