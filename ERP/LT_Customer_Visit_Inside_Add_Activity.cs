@@ -50,7 +50,7 @@ namespace ERP
             if (Option == 2)
             {
                 _pre_obj = JsonConvert.DeserializeObject<BO.LT_Visit_Inside_BO>(Intent.GetStringExtra("LT_Visit_Inside_BO"));
-                Populate_Product_Details(_pre_obj);
+                Populate_Category_Details(_pre_obj);
             }
         }
 
@@ -93,7 +93,7 @@ namespace ERP
             new LT_Load_Spinner().LT_Load_Common_Spinner(this, spinner_flock_type, _list_flock);
             // Only the category spinner has a handler, because changing the category reloads the
             // type spinner.
-            spinner_category.ItemSelected += spinner_location_ItemSelected;
+            spinner_category.ItemSelected += spinner_category_ItemSelected;
             btn_order.Click += Btn_order_Click;
             btn_cancel.Click += Btn_cancel_Click;
         }
@@ -191,7 +191,7 @@ namespace ERP
             }
         }
 
-        void Populate_Product_Details(BO.LT_Visit_Inside_BO _bo)
+        void Populate_Category_Details(BO.LT_Visit_Inside_BO _bo)
         {
             try
             {
@@ -202,7 +202,7 @@ namespace ERP
                 et_egg_coll.Text = _bo._egg_coll;
                 et_mortarity7.Text = _bo._mor7;
                 et_total_mortality.Text = _bo._total_mor;
-                // Selecting the category triggers spinner_location_ItemSelected, which reloads the
+                // Selecting the category triggers spinner_category_ItemSelected, which reloads the
                 // type list and reselects _type_id.
                 for (int u = 0; u < _list_category.Count; u++)
                 {
@@ -231,7 +231,7 @@ namespace ERP
         }
 
 
-        void spinner_location_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
+        void spinner_category_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
             Load_Type(_list_category[e.Position]._Code);
         }
