@@ -52,7 +52,7 @@ namespace ERP
         LinearLayout lout_button;
         #endregion
 
-        string _type_id = "";
+        string _breed_type_id = "";
         /// <summary>
         /// Stays a blank object unless Option is 2. In that case it holds the entry being edited.
         /// </summary>
@@ -62,7 +62,7 @@ namespace ERP
         /// <summary>
         /// The order matters. FindViews must bind the controls before HandleEvents fills the
         /// spinners. HandleEvents must load the flock and breed lists before
-        /// Populate_Product_Details looks up spinner positions in them.
+        /// Populate_Flock_Details looks up spinner positions in them.
         /// </summary>
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -80,7 +80,7 @@ namespace ERP
                 // The extra holds a whole Farmer_Visit_Inside_BO serialized with Json.NET by the
                 // caller. Its Flock_Type_ID and Breed_Unique_ID pick the spinner rows.
                 _pre_obj = JsonConvert.DeserializeObject<BO.Farmer_Visit_Inside_BO>(Intent.GetStringExtra("Farmer_Visit_Inside_BO"));
-                Populate_Product_Details(_pre_obj);
+                Populate_Flock_Details(_pre_obj);
             }
 
         }
@@ -93,8 +93,8 @@ namespace ERP
             {
                 _me = new DataBase().LT_User_Own_Info_Select();
 
-                TextView tv_performance_title = FindViewById<TextView>(Resource.Id.item_title);
-                tv_performance_title.Text = "Flock Information";
+                TextView tv_title = FindViewById<TextView>(Resource.Id.item_title);
+                tv_title.Text = "Flock Information";
 
                 spinner_flock_type = FindViewById<Spinner>(Resource.Id.spinner_flock_type);
                 spinner_breed_type = FindViewById<Spinner>(Resource.Id.spinner_breed_type);
@@ -203,11 +203,11 @@ namespace ERP
 
             // Each flock type selection shows that type's rows and rebuilds the breed list. That
             // includes the first selection Android reports after the adapter is set.
-            spinner_flock_type.ItemSelected += new EventHandler<AdapterView.ItemSelectedEventArgs>(spinner_location_ItemSelected);
+            spinner_flock_type.ItemSelected += spinner_flock_type_ItemSelected;
             btn_order.Click += Btn_order_Click;
             btn_cancel.Click += Btn_cancel_Click;
 
-            // A new entry starts with the login date. In edit mode Populate_Product_Details
+            // A new entry starts with the login date. In edit mode Populate_Flock_Details
             // overwrites it with the stored date.
             tv_placement_date.Text = _me._login_date;
             tv_placement_date.Click += delegate { ShowDatePickerDialog(tv_placement_date, 1); };
@@ -376,7 +376,7 @@ namespace ERP
         /// Fills the form from a stored entry. The first exception stops the copy, and every field
         /// after that point keeps its current text.
         /// </summary>
-        private void Populate_Product_Details(BO.Farmer_Visit_Inside_BO _bo)
+        private void Populate_Flock_Details(BO.Farmer_Visit_Inside_BO _bo)
         {
             try
             {
@@ -392,7 +392,7 @@ namespace ERP
                         break;
                     }
                 }
-                _type_id = _bo.Breed_Unique_ID;
+                _breed_type_id = _bo.Breed_Unique_ID;
                 // This search runs against the breed list loaded at that moment. The breed list is
                 // rebuilt by Load_Type when the flock type selection event arrives, so this
                 // position applies to that earlier list.
@@ -600,7 +600,7 @@ namespace ERP
         /// e.Position indexes _list_flock_type because the spinner adapter was built from that same
         /// list.
         /// </summary>
-        void spinner_location_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
+        void spinner_flock_type_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
             Load_Type(_list_flock_type[e.Position]._Code);
         }
@@ -639,13 +639,13 @@ namespace ERP
                 _list_breed_type = new MyCommon_BLL().Get_Farmer_Visit_Farmer_Flock_Breed_Type(_flock_type_id);
 
                 new LT_Load_Spinner().LT_Load_Common_Spinner(this, spinner_breed_type, _list_breed_type);
-                // The breed row selected is the edited row's own breed (_type_id), if it is in the
+                // The breed row selected is the edited row's own breed (_breed_type_id), if it is in the
                 // list. Otherwise the spinner stays on its first row after rebinding.
-                if (_type_id != "")
+                if (_breed_type_id != "")
                 {
                     for (int i = 0; i < _list_breed_type.Count; i++)
                     {
-                        if (_type_id.Equals(_list_breed_type[i]._Code))
+                        if (_breed_type_id.Equals(_list_breed_type[i]._Code))
                         {
                             spinner_breed_type.SetSelection(i);
                             break;
