@@ -222,14 +222,14 @@ namespace ERP
                     btn_yes.Enabled = false;
                     ad.Dismiss();
                     
-                    int db = 1;
+                    int ins_upd_del_option = 1;
                     // An empty reference number means a new visit and sends option 1. A filled one
                     // means a reopened visit and sends option 2. Delete always sends option 3.
                     if(tv_ref_no.Text.Trim() != "")
                     {
-                        db = 2;
+                        ins_upd_del_option = 2;
                     }
-                    Set_LT_Customer_Visit_Ins_Upd_Del(db);
+                    Set_LT_Customer_Visit_Ins_Upd_Del(ins_upd_del_option);
                 };
 
                 btn_no.Click += (object a, EventArgs c) =>
@@ -441,7 +441,7 @@ namespace ERP
                         
                       
 
-                        ActivityCompat.RequestPermissions((Android.App.Activity)this, new string[] { Android.Manifest.Permission.Camera }, 1);
+                        ActivityCompat.RequestPermissions(this, new string[] { Android.Manifest.Permission.Camera }, 1);
                     }
                 }
                 catch (Exception es)
@@ -566,14 +566,14 @@ namespace ERP
               
 
                 _clist = new List<LT_Customer_View_BO>();
-                LT_Customer_View_BO _cbo1 = new LT_Customer_View_BO();
-                _cbo1._cid = _cbo._cid;
-                 _cbo1._cnm = _cbo._cnm;
-                _cbo1._cad = _cbo._cad;
-                _cbo1._lnm = _cbo._lnm;
-                _cbo1._lat = _cbo._lat;
-                _cbo1._lng = _cbo._lng;
-                _clist.Add(_cbo1);
+                LT_Customer_View_BO _farmer = new LT_Customer_View_BO();
+                _farmer._cid = _cbo._cid;
+                 _farmer._cnm = _cbo._cnm;
+                _farmer._cad = _cbo._cad;
+                _farmer._lnm = _cbo._lnm;
+                _farmer._lat = _cbo._lat;
+                _farmer._lng = _cbo._lng;
+                _clist.Add(_farmer);
 
                 if (_clist != null)
                 {
@@ -736,15 +736,13 @@ namespace ERP
                 // server after reopening a visit leaves it false, so that image is not sent again.
                 if (is_photo_found)
                 {
-                    Bitmap _bitmap1 = ((BitmapDrawable)this.img_view.Drawable).Bitmap;
+                    Bitmap _bitmap = ((BitmapDrawable)this.img_view.Drawable).Bitmap;
                     MemoryStream stream = new MemoryStream();
-                    _bitmap1.Compress(Bitmap.CompressFormat.Jpeg, 100, stream);
-                    byte[] _imgbyte = stream.ToArray();
+                    _bitmap.Compress(Bitmap.CompressFormat.Jpeg, 100, stream);
 
                   // The resized bytes are what gets attached to the visit. The full-quality stream
                   // above is not sent.
-                  byte[] _imgbyte1 =   new MyCommon_BLL().ResizeImageAndroid(_bitmap1, 300, 450);
-                    _cbo._img_byte = _imgbyte1;
+                    _cbo._img_byte = new MyCommon_BLL().ResizeImageAndroid(_bitmap, 300, 450);
                 }
 
                 BO.Result_BO _result_bo = new BO.Result_BO();
@@ -804,7 +802,6 @@ namespace ERP
                         {
                             try
                             {
-                                List<LT_Location_BO> _l1 = new List<LT_Location_BO>();
                                 LT_Location_BO _bo = new LT_Location_BO();
                                 _bo = await new GoogleMap_Utility().Get_Current_Location();
 
