@@ -363,13 +363,13 @@ namespace ERP
                 try
                 {
 
-                    LT_User_BO _obj2 = new LT_User_BO();
+                    LT_User_BO _user = new LT_User_BO();
 
-                    _obj2._id = _me._uid;
+                    _user._id = _me._uid;
 
                     var _new = new Intent(this, typeof(LT_Farmer_Visit_Search_Activity));
 
-                    _new.PutExtra("LT_User_BO", JsonConvert.SerializeObject(_obj2));
+                    _new.PutExtra("LT_User_BO", JsonConvert.SerializeObject(_user));
                     _new.PutExtra("option", 3);
                     _new.PutExtra("fr_date", _me._login_date);
                     _new.PutExtra("to_date", _me._login_date);
@@ -676,20 +676,20 @@ namespace ERP
 
                     _clist = new List<LT_Farmer_BO>();
 
-                    LT_Farmer_BO _obj2 = new LT_Farmer_BO();
+                    LT_Farmer_BO _farmer = new LT_Farmer_BO();
 
                     // Rebuilds the single farmer entry from the visit's customer fields, so a
                     // later send uses _cid as the farmer id.
-                    _obj2._fid = _obj._cid; 
+                    _farmer._fid = _obj._cid; 
                    
-                    _obj2._fnm = _obj._cnm;
-                    _obj2._fad = _obj._cad;
-                    _obj2._lnm = _obj._lnm;
-                    _obj2._lat = _obj._lat;
-                    _obj2._lng = _obj._lng;
+                    _farmer._fnm = _obj._cnm;
+                    _farmer._fad = _obj._cad;
+                    _farmer._lnm = _obj._lnm;
+                    _farmer._lat = _obj._lat;
+                    _farmer._lng = _obj._lng;
                    
 
-                    _clist.Add(_obj2);
+                    _clist.Add(_farmer);
 
                     if (_clist != null)
                     {
@@ -858,12 +858,9 @@ namespace ERP
                         var stream = new MemoryStream();
                         bitmap.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 100, stream);
 
-                        var bytes = stream.ToArray();
-
                         // The upload is a resized copy at 300 by 450. The compressed stream above
                         // is not what gets sent.
-                        Byte[] _img_byte = new MyCommon_BLL().ResizeImageAndroid(bitmap, 300, 450);
-                        _obj._img_byte = _img_byte;
+                        _obj._img_byte = new MyCommon_BLL().ResizeImageAndroid(bitmap, 300, 450);
 
                     }
 
@@ -879,8 +876,7 @@ namespace ERP
                                 Result_BO _rslt_bo = new Result_BO();
 
                                 _obj._op = Option.ToString();
-                                Result_BO _rbo = await new LT_WebService_Access().Set_Farmer_Visit(_obj);
-                                _rslt_bo = _rbo;
+                                _rslt_bo = await new LT_WebService_Access().Set_Farmer_Visit(_obj);
 
 
                                 RunOnUiThread(() =>
@@ -1027,9 +1023,7 @@ namespace ERP
                     _tbl.Rows[i]["Female_Live"] = _list_obj[i].Female_Live;
                 }
 
-                string get_xml = new MyCommon_BLL().Get_XmlString_From_DataTable(_tbl);
-
-                return get_xml;
+                return new MyCommon_BLL().Get_XmlString_From_DataTable(_tbl);
             }
 
             /// <summary>
@@ -1062,13 +1056,9 @@ namespace ERP
                         {
                             try
                             {
-                                List<LT_Location_BO> _feedback = new List<LT_Location_BO>();
-                                LT_Location_BO _feedback2 = new LT_Location_BO();
-
                                 LT_Location_BO rBO = new LT_Location_BO();
 
-                                var location = await new GoogleMap_Utility().Get_Current_Location();
-                                rBO = location;
+                                rBO = await new GoogleMap_Utility().Get_Current_Location();
 
                                 
 
