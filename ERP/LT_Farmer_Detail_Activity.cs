@@ -32,7 +32,7 @@ namespace ERP
     {
         MapFragment mapFragment;
         GoogleMap _myMap;
-        LatLng _loc_galvevio;
+        LatLng _loc_farmer;
         private bool IsInitial = true;
         private bool IsVisible = true;
         private bool Isloading = true;
